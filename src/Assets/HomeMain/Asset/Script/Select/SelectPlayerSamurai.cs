@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class SelectPlayerSamurai : SelectPlayer
+{
+	public GameObject samuraiObj;			// 侍
+
+	/********************************/
+	/* マテリアルを変更（継承先で実装）
+	/* ******************************/
+	protected override void SetLockMaterial(){
+		// マテリアルを設定
+		samuraiObj.GetComponent<SkinnedMeshRenderer>().material = lockMaterial;
+	}
+
+	/******************************************/
+	/* 更新（継承先でオーバーライド）
+	/******************************************/
+	protected override void Update ()
+	{
+		// 基底クラスの更新を実行
+		base.Update();
+	}
+}

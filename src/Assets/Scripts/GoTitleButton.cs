@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GoTitleButton : MonoBehaviour {
+
+	public void OnGoTitleButton(){
+		GameObject.FindWithTag("GameController").SendMessage("DispTitleProc");
+	}
+  
+}

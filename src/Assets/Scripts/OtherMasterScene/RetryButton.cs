@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RetryButton : MonoBehaviour
+{
+		public void OnRetryButton ()
+		{
+				GameObject.Find ("GameplayController").SendMessage ("GameStart");
+		}
+}
