@@ -1433,6 +1433,9 @@ namespace UnityEngine.StandIn
 		static float fixedAccumulator;
 		static GameObject prefabRoot;
 
+		/// <summary>The active scene objects at the top of the hierarchy, in the order they were made.</summary>
+		public static GameObject[] Roots => objects.Where(o => !o.destroyed && o.activeInHierarchy && o.transform.parent == null).ToArray();
+
 		/// <summary>Every log line (Debug.Log and the engine's errors), as "Type: text".</summary>
 		public static readonly List<string> log = new List<string>();
 		/// <summary>What a device would show (opened URLs, dialogs, shares, ads), in order.</summary>

@@ -11,10 +11,10 @@ public class GameLevelSlider : MonoBehaviour
     private const int GAME_LEVEL_MAX = 10;
     // 次のレベルに上がるために必要なポイント.
     private int[] nextGameLevelPoint =
-        new int[] { 1000, // LV.1
-        3000, // LV.2
-        5000, // LV.3
-        10000, // LV.4
+        new int[] { 5000, // LV.1
+        10000, // LV.2
+        15000, // LV.3
+        20000, // LV.4
         30000, // LV.5
         50000 ,// LV.6
         100000,// LV.7

@@ -1,0 +1,143 @@
+// The start's commands: what a player types to the stand-in for the Unity player (see README).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using TMPro;
+using TouchScript.Gestures;
+
+public static class Commands
+{
+	const float Frame = 1f / 60;
+
+	/// <summary>Runs one command line and advances time; returns what it prints (why, for a line it cannot run).</summary>
+	public static string Run(string line)
+	{
+		string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (a.Length == 0) return "";
+		try {
+			switch (a[0]) {
+				case "click":
+					if (a.Length < 3) return "usage: click OBJECT METHOD [ARG]";
+					return Click(a[1], a[2], a.Length > 3 ? string.Join(" ", a.Skip(3)) : null);
+				case "touch":
+					Engine.MouseDown(Num(a, 1), Num(a, 2)); Engine.Step(Frame); return "";
+				case "drag":
+					Engine.MouseMove(Num(a, 1), Num(a, 2)); Engine.Step(Frame); return "";
+				case "release":
+					Engine.MouseUp(); Engine.Step(Frame); return "";
+				case "flick":
+				case "tap":
+					return Gesture(a);
+				case "wait":
+					Engine.Run(Num(a, 1)); return "";
+				case "screen":
+					return Screen();
+				default:
+					return "unknown command: " + a[0];
+			}
+		} catch (FormatException) {
+			return "not a number in: " + line;
+		} catch (IndexOutOfRangeException) {
+			return "missing argument in: " + line;
+		}
+	}
+
+	static float Num(string[] a, int i) => float.Parse(a[i], CultureInfo.InvariantCulture);
+
+	/// <summary>An active object by name (a clone's name without "(Clone)" too) or by tag.</summary>
+	public static GameObject Find(string name)
+	{
+		var go = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
+		if (go != null) return go;
+		try { return GameObject.FindWithTag(name); } catch (Exception) { return null; }
+	}
+
+	static string Click(string objectName, string method, string arg)
+	{
+		var go = Find(objectName);
+		if (go == null) return "no active object " + objectName;
+		var slider = go.GetComponent<Slider>();
+		if (slider != null && method == "value") {
+			slider.value = float.Parse(arg, CultureInfo.InvariantCulture);
+		} else if (!go.GetComponents<MonoBehaviour>().Any(m => HasMethod(m, method))) {
+			return objectName + " has no " + method;
+		} else if (arg == null) go.SendMessage(method);
+		else go.SendMessage(method, Arg(arg));
+		Engine.Step(Frame);
+		return "";
+	}
+
+	static bool HasMethod(MonoBehaviour m, string method)
+	{
+		for (Type t = m.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			if (t.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly).Any(x => x.Name == method))
+				return true;
+		return false;
+	}
+
+	static object Arg(string s)
+	{
+		if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) return i;
+		if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
+		if (bool.TryParse(s, out bool b)) return b;
+		return s;
+	}
+
+	static string Gesture(string[] a)
+	{
+		if (a.Length < 2) return "usage: " + a[0] + " OBJECT" + (a[0] == "flick" ? " left|right" : "");
+		var go = Find(a[1]);
+		if (go == null) return "no active object " + a[1];
+		var col = go.GetComponent<Collider>();
+		if (col != null && !col.enabled) return a[1] + " does not take touches now";
+		if (a[0] == "tap") {
+			var tap = go.GetComponent<TapGesture>();
+			if (tap == null) return a[1] + " has no tap gesture";
+			tap.Tap();
+		} else {
+			var flick = go.GetComponent<FlickGesture>();
+			if (flick == null) return a[1] + " has no flick gesture";
+			if (a.Length < 3 || (a[2] != "left" && a[2] != "right")) return "usage: flick OBJECT left|right";
+			flick.Flick(new Vector2(a[2] == "left" ? -200 : 200, 0));
+		}
+		Engine.Step(Frame);
+		return "";
+	}
+
+	/// <summary>What a player would see: the active boards, the active texts, and the coin, score and shield state.</summary>
+	public static string Screen()
+	{
+		var sb = new StringBuilder();
+		var all = new List<GameObject>();
+		foreach (var root in Engine.Roots) Walk(root.transform, all);
+		var boards = all.Where(g => g.GetComponents<MonoBehaviour>().Any(m => m.GetType().Name.EndsWith("Board"))).Select(g => g.name);
+		sb.AppendLine("boards: " + string.Join(", ", boards));
+		foreach (var g in all) {
+			string text = g.GetComponent<Text>()?.text ?? g.GetComponent<TMP_Text>()?.text;
+			if (!string.IsNullOrEmpty(text)) sb.AppendLine("  " + g.name + ": " + text.Replace("\n", " / "));
+		}
+		sb.Append(Status());
+		return sb.ToString().TrimEnd();
+	}
+
+	static void Walk(Transform t, List<GameObject> into)
+	{
+		if (!t.gameObject.activeSelf) return;
+		into.Add(t.gameObject);
+		foreach (Transform c in t) Walk(c, into);
+	}
+
+	static string Status()
+	{
+		var shield = UnityEngine.Object.FindObjectOfType<GamePlayUIShield>();
+		string shields = shield == null ? "-" : new[] { shield.m_Shield1Obj, shield.m_Shield2Obj, shield.m_Shield3Obj }
+			.Count(s => s.activeInHierarchy && s.GetComponent<UIShield>().m_ShieldObj.activeSelf).ToString();
+		return "coins: " + ApplicationController.coinCount + "  score: " + GameplayController.gameScore + "  shields: " + shields
+			+ "  bingo bullets: " + ApplicationController.bingoBullet;
+	}
+}

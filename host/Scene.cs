@@ -1,0 +1,110 @@
+// The start (stands in for the Unity player): builds Hero or Dead's main scene in code, with the real
+// components, names and tags the game looks up, the prefabs and the pools. No Unity scene files are written.
+// A field the game only shows, hides or writes text into gets a blank placeholder child (Fill).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using TMPro;
+
+public static partial class Scene
+{
+	public static RectTransform canvas;
+	static string rankingUrl;
+
+	/// <summary>Loads the scene as the player does at start; PlayerPrefs live in prefsPath.</summary>
+	public static void Load(string prefsPath, string rankingServiceUrl = null)
+	{
+		Engine.Reset(prefsPath);
+		rankingUrl = rankingServiceUrl;
+		Engine.NameLayer(8, "Enemy");
+		Engine.NameLayer(9, "Field");
+		// ApplicationController first (script execution order): its Awake loads PlayerPrefs before any script reads them
+		New("ApplicationController", null, "Untagged", typeof(ApplicationController));
+
+		var cam = New("Main Camera", null, "MainCamera", typeof(Camera));
+		cam.transform.position = new Vector3(0, 30, 16);
+		cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+		canvas = (RectTransform)New("Canvas", null, "Canvas", typeof(RectTransform)).transform;
+
+		BuildPools();
+		BuildTitle();
+		BuildPlay();
+		BuildResult();
+		// the first frame: every Start runs, and ApplicationController shows the title
+		Engine.Step(1f / 60);
+	}
+
+	// ------------------------------------------------------------------ helpers
+
+	/// <summary>A scene object (active unless told otherwise) with these components, fields filled by wire before it wakes.</summary>
+	static GameObject New(string name, Transform parent, string tag, params Type[] components)
+	{
+		var go = new GameObject(name);
+		go.tag = tag ?? "Untagged";
+		if (parent != null) go.transform.SetParent(parent, false);
+		foreach (var t in components) go.AddComponent(t);
+		return go;
+	}
+
+	/// <summary>Builds an object inactive, adds T, lets wire set its inspector fields, fills the rest, then activates it.</summary>
+	static T Build<T>(string name, Transform parent, string tag, Action<T> wire = null, bool active = true) where T : Component
+	{
+		var go = new GameObject(name, typeof(RectTransform));
+		go.SetActive(false);
+		go.tag = tag ?? "Untagged";
+		if (parent != null) go.transform.SetParent(parent, false);
+		var c = go.AddComponent<T>();
+		wire?.Invoke(c);
+		Fill(c);
+		if (active) go.SetActive(true);
+		return c;
+	}
+
+	/// <summary>A prefab: lives under the inactive prefab root, so it never wakes and is never found.</summary>
+	static T Prefab<T>(string name, string tag = null, Action<T> wire = null) where T : Component
+	{
+		var go = new GameObject(name, typeof(RectTransform));
+		go.tag = tag ?? "Untagged";
+		go.transform.SetParent(Engine.PrefabRoot.transform, false);
+		var c = go.AddComponent<T>();
+		wire?.Invoke(c);
+		Fill(c);
+		return c;
+	}
+
+	/// <summary>A child object with one component of type T.</summary>
+	static T Child<T>(Component parent, string name, bool active = true) where T : Component
+	{
+		var go = new GameObject(name, typeof(RectTransform));
+		go.SetActive(active);
+		go.transform.SetParent(parent.transform, false);
+		return typeof(T) == typeof(Transform) || typeof(T) == typeof(RectTransform) ? (T)(Component)go.transform : go.AddComponent<T>();
+	}
+
+	/// <summary>Gives every still-empty public field a blank placeholder child of the field's type (prefab fields excepted).</summary>
+	static void Fill(Component c)
+	{
+		foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
+			if (f.GetValue(c) is object v && !(v is UnityEngine.Object o && o == null)) continue;
+			if (f.Name.EndsWith("Prefab") || f.Name.EndsWith("Prefb") || f.Name.EndsWith("Prfab")) continue;
+			Type t = f.FieldType;
+			object value = null;
+			if (t == typeof(GameObject)) value = Child<RectTransform>(c, f.Name).gameObject;
+			else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly == typeof(GameObject).Assembly) value = Child(c, f.Name, t);
+			else if (t == typeof(Material)) value = new Material(f.Name);
+			else if (t == typeof(Sprite) || t == typeof(Texture) || t == typeof(Texture2D) || t == typeof(AudioClip))
+				value = t == typeof(Sprite) ? new Sprite { name = f.Name } : t == typeof(AudioClip) ? (UnityEngine.Object)new AudioClip { name = f.Name } : new Texture2D(2, 2) { name = f.Name };
+			if (value != null) f.SetValue(c, value);
+		}
+	}
+	static object Child(Component parent, string name, Type t) =>
+		typeof(Scene).GetMethod(nameof(Child), BindingFlags.NonPublic | BindingFlags.Static, new[] { typeof(Component), typeof(string), typeof(bool) })
+			.MakeGenericMethod(t).Invoke(null, new object[] { parent, name, true });
+
+	static AnimationClip Clip(string name, float length, bool loop) =>
+		new AnimationClip { name = name, length = length, wrapMode = loop ? WrapMode.Loop : WrapMode.Once };
+}
