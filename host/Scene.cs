@@ -15,9 +15,15 @@ public static partial class Scene
 	public static RectTransform canvas;
 	static string rankingUrl;
 
+	// shared between the parts of the scene (Scene.Title.cs, Scene.Play.cs, Scene.Result.cs)
+	static TitleController titleController;		// Title
+	static AudioController audioController;		// Title; its music source is the GameplayController's (Play)
+	static GameObject resultBoardPrefab, infiniteResultBoardPrefab, maskBGPrefab, watchAdsBoardPrefab;	// Result
+
 	/// <summary>Loads the scene as the player does at start; PlayerPrefs live in prefsPath.</summary>
 	public static void Load(string prefsPath, string rankingServiceUrl = null)
 	{
+		FreshProcess();
 		Engine.Reset(prefsPath);
 		rankingUrl = rankingServiceUrl;
 		Engine.NameLayer(8, "Enemy");
@@ -31,14 +37,32 @@ public static partial class Scene
 		canvas = (RectTransform)New("Canvas", null, "Canvas", typeof(RectTransform)).transform;
 
 		BuildPools();
+		BuildResult();
 		BuildTitle();
 		BuildPlay();
-		BuildResult();
 		// the first frame: every Start runs, and ApplicationController shows the title
 		Engine.Step(1f / 60);
 	}
 
 	// ------------------------------------------------------------------ helpers
+
+	static List<(FieldInfo field, object value)> initialStatics;
+
+	/// <summary>Each load starts as a new process would: the game's and the plug-ins' static fields get back their first values.</summary>
+	static void FreshProcess()
+	{
+		bool first = initialStatics == null;
+		if (first) {
+			initialStatics = new List<(FieldInfo, object)>();
+			foreach (var asm in new[] { typeof(GameplayController).Assembly, typeof(GameObject).Assembly })
+				foreach (var t in asm.GetTypes())
+					if (t.Namespace != "UnityEngine" && t.Namespace != "UnityEngine.StandIn" && !t.IsGenericTypeDefinition)
+						foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+							if (!f.IsLiteral && !f.IsInitOnly && !f.Name.Contains("<")) initialStatics.Add((f, Copy(f.GetValue(null))));
+		}
+		else foreach (var (f, v) in initialStatics) f.SetValue(null, Copy(v));
+	}
+	static object Copy(object v) => v is Array a ? a.Clone() : v is System.Collections.IList l && v.GetType().IsGenericType ? Activator.CreateInstance(v.GetType(), l) : v;
 
 	/// <summary>A scene object (active unless told otherwise) with these components, fields filled by wire before it wakes.</summary>
 	static GameObject New(string name, Transform parent, string tag, params Type[] components)
@@ -93,7 +117,13 @@ public static partial class Scene
 			if (f.Name.EndsWith("Prefab") || f.Name.EndsWith("Prefb") || f.Name.EndsWith("Prfab")) continue;
 			Type t = f.FieldType;
 			object value = null;
-			if (t == typeof(GameObject)) value = Child<RectTransform>(c, f.Name).gameObject;
+			if (t == typeof(GameObject)) {
+				// a text or image object the game writes into gets its Text or Image
+				var go = Child<RectTransform>(c, f.Name).gameObject;
+				if (f.Name.Contains("Text")) go.AddComponent<Text>();
+				else if (f.Name.Contains("Image")) go.AddComponent<Image>();
+				value = go;
+			}
 			else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly == typeof(GameObject).Assembly) value = Child(c, f.Name, t);
 			else if (t == typeof(Material)) value = new Material(f.Name);
 			else if (t == typeof(Sprite) || t == typeof(Texture) || t == typeof(Texture2D) || t == typeof(AudioClip))
