@@ -24,6 +24,7 @@ public static partial class Scene
 	public static void Load(string prefsPath, string rankingServiceUrl = null)
 	{
 		FreshProcess();
+		AndroidMessage.ClearOpen();
 		Engine.Reset(prefsPath);
 		rankingUrl = rankingServiceUrl;
 		Engine.NameLayer(8, "Enemy");
@@ -58,7 +59,7 @@ public static partial class Scene
 				foreach (var t in asm.GetTypes())
 					if (t.Namespace != "UnityEngine" && t.Namespace != "UnityEngine.StandIn" && !t.IsGenericTypeDefinition)
 						foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if (!f.IsLiteral && !f.IsInitOnly && !f.Name.Contains("<")) initialStatics.Add((f, Copy(f.GetValue(null))));
+							if (!f.IsLiteral && !f.IsInitOnly) initialStatics.Add((f, Copy(f.GetValue(null))));
 		}
 		else foreach (var (f, v) in initialStatics) f.SetValue(null, Copy(v));
 	}
