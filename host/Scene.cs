@@ -68,10 +68,10 @@ public static partial class Scene
 	/// <summary>A scene object (active unless told otherwise) with these components, fields filled by wire before it wakes.</summary>
 	static GameObject New(string name, Transform parent, string tag, params Type[] components)
 	{
-		var go = new GameObject(name);
+		var go = new GameObject(name, components.Where(t => typeof(Transform).IsAssignableFrom(t)).ToArray());
 		go.tag = tag ?? "Untagged";
 		if (parent != null) go.transform.SetParent(parent, false);
-		foreach (var t in components) go.AddComponent(t);
+		foreach (var t in components) if (!typeof(Transform).IsAssignableFrom(t)) go.AddComponent(t);
 		return go;
 	}
 
