@@ -20,10 +20,12 @@ public class EnemyZombieShield : Enemy
         base.OnSpawned();
         gameObject.GetComponent<Animation>().Play("Walk");
         onShield = false;
+        if (shieldObj == null) {
         shieldObj = GameObject.Instantiate(shieldPrefab) as GameObject;
         shieldObj.transform.parent = leftArmTransform;
         shieldObj.transform.localPosition = new Vector3(-0.092f,0.03f,0.12f);       
         shieldObj.transform.localRotation = Quaternion.Euler(0,-90,90);
+        }
     }
     #endregion
 

@@ -21,10 +21,12 @@ public class EnemyZombieSplitBlue : Enemy
         base.OnSpawned();
 
         // 盾プレハブ生成
+        if (m_ShieldObj == null) {
         m_ShieldObj = GameObject.Instantiate(m_ShieldPrefab) as GameObject;
         m_ShieldObj.transform.parent = this.transform;
         m_ShieldObj.transform.localPosition = new Vector3(0, 0.2f, 0.8f);
         m_ShieldObj.transform.localRotation = Quaternion.identity;
+        }
 
 
         // 移動開始位置と終了位置のセット
