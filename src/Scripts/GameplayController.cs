@@ -315,7 +315,7 @@ public class GameplayController : MonoBehaviour {
 		if(itemBoxCnt > 0){
 			GameObject[] itemBoxArray = GameObject.FindGameObjectsWithTag("ItemBox");
 			for(int cnt=0; cnt<itemBoxArray.Length; cnt++){
-				itemBoxArray[cnt].SendMessage("DestroyBulletBox");
+				itemBoxArray[cnt].SendMessage("DestroyBulletBox", SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
