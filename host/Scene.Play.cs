@@ -95,6 +95,7 @@ public static partial class Scene
 		Z("zombielong").GetComponent<EnemyHealth>().m_BulletSpeed = 8;
 		Z("zombielongmini").GetComponent<EnemyZombieLongMini>().m_SplitShadowPrefab = shadow;
 		Z("zombielongmini").GetComponent<Rigidbody>().isKinematic = false;	// flung by AddForce, falls by gravity
+		Z("zombieSplitRed").GetComponent<EnemyZombieSplitRed>().m_RightArmTransform.localPosition = new Vector3(0.9f, 1, 0.2f);	// where its spear is, clear of its body
 		Z("zombieusagi").GetComponent<EnemyZombieUsagi>().m_BulletSpeed = 10;
 		Z("zombiedrone").GetComponent<EnemyZombieDrone>().m_BulletSpeed = 10;
 		Child<ZombieDronePropeller>(Z("zombiedrone").transform, "Propeller");
