@@ -49,9 +49,16 @@ public static class Commands
 
 	static float Num(string[] a, int i) => float.Parse(a[i], CultureInfo.InvariantCulture);
 
-	/// <summary>An active object by name (a clone's name without "(Clone)" too) or by tag.</summary>
+	/// <summary>An active object by name (a clone's name without "(Clone)" too; NAME#N is the Nth of that name) or by tag.</summary>
 	public static GameObject Find(string name)
 	{
+		int hash = name.LastIndexOf('#');
+		if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int n)) {
+			string baseName = name.Substring(0, hash);
+			var all = new List<GameObject>();
+			foreach (var root in Engine.Roots) Walk(root.transform, all);
+			return all.Where(g => g.name == baseName || g.name == baseName + "(Clone)").Skip(n - 1).FirstOrDefault();
+		}
 		var go = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
 		if (go != null) return go;
 		try { return GameObject.FindWithTag(name); } catch (Exception) { return null; }
@@ -115,11 +122,16 @@ public static class Commands
 		var sb = new StringBuilder();
 		var all = new List<GameObject>();
 		foreach (var root in Engine.Roots) Walk(root.transform, all);
-		var boards = all.Where(g => g.GetComponents<MonoBehaviour>().Any(m => m.GetType().Name.EndsWith("Board"))).Select(g => g.name);
+		// a board slid off the canvas (as the settings slide the language board) is not seen
+		var boards = all.Where(g => g.GetComponents<MonoBehaviour>().Any(m => m.GetType().Name.EndsWith("Board"))
+			&& Math.Abs(Scene.canvas.InverseTransformPoint(g.transform.position).x) < UnityEngine.Screen.width / 2).Select(g => g.name);
 		sb.AppendLine("boards: " + string.Join(", ", boards));
 		foreach (var g in all) {
-			string text = g.GetComponent<Text>()?.text ?? g.GetComponent<TMP_Text>()?.text;
-			if (!string.IsNullOrEmpty(text)) sb.AppendLine("  " + g.name + ": " + text.Replace("\n", " / "));
+			// a text the game writes shows it; a blank one stands for the label its art carries
+			var label = (Graphic)g.GetComponent<Text>() ?? g.GetComponent<TMP_Text>();
+			if (label == null) continue;
+			string text = label is Text t ? t.text : ((TMP_Text)label).text;
+			sb.AppendLine("  " + g.name + (string.IsNullOrEmpty(text) ? "" : ": " + text.Replace("\n", " / ")));
 		}
 		sb.Append(Status());
 		return sb.ToString().TrimEnd();
@@ -136,7 +148,7 @@ public static class Commands
 	{
 		var shield = UnityEngine.Object.FindObjectOfType<GamePlayUIShield>();
 		string shields = shield == null ? "-" : new[] { shield.m_Shield1Obj, shield.m_Shield2Obj, shield.m_Shield3Obj }
-			.Count(s => s.activeInHierarchy && s.GetComponent<UIShield>().m_ShieldObj.activeSelf).ToString();
+			.Count(s => s.activeInHierarchy && s.GetComponent<UIShield>()?.m_ShieldObj.activeSelf == true).ToString();
 		return "coins: " + ApplicationController.coinCount + "  score: " + GameplayController.gameScore + "  shields: " + shields
 			+ "  bingo bullets: " + ApplicationController.bingoBullet;
 	}

@@ -1,9 +1,134 @@
 // The title part of the scene: TitleController and its boards, the stage panel, the hero picker, settings, shop, bingo.
+using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using TouchScript.Gestures;
 
 public static partial class Scene
 {
+	// the ten hero models of the title, in ApplicationController.selectPlayerNo order (GetCharacterInfo)
+	static readonly Type[] selectPlayerTypes = {
+		typeof(SelectPlayerSpearman), typeof(SelectPlayerSamurai), typeof(SelectPlayerGunman), typeof(SelectPlayerArcher), typeof(SelectPlayerNinja),
+		typeof(SelectPlayerRifleman), typeof(SelectPlayerMage), typeof(SelectPlayerBoomerang), typeof(SelectPlayerRobo), typeof(SelectPlayerBomberman) };
+
 	static void BuildTitle()
 	{
+		New("IAPController", null, "IAPController", typeof(IAPController));
+		audioController = New("AudioController", null, "AudioController", typeof(AudioController)).GetComponent<AudioController>();
+
+		// the full-screen fade, on its own canvas above the game's
+		var fadeCanvas = New("FadeCanvas", null, null, typeof(RectTransform));
+		var fadeImage = Child<Image>(fadeCanvas.transform, "FadeImage");
+		fadeImage.color = Color.clear;
+		fadeCanvas.AddComponent<Fade>().fadeImage = fadeImage;
+
+		// stage panel: LEVEL n (tap opens the level board) and INFINITY (flick or tap switches mode)
+		var stagePanel = Build<SelectStageLevelController>("SelectStageLevelController", canvas, "SelectStageLevelController", c => {
+			c.gameObject.AddComponent<FlickGesture>();
+			c.m_SelectStageLevelCollider = c.gameObject.AddComponent<MeshCollider>();
+			c.m_LevelSelectObj = Child<RectTransform>(c, "LevelSelectPanel").gameObject;
+			c.m_LeftPanelCollider = c.m_LevelSelectObj.AddComponent<MeshCollider>();
+			c.m_LevelSelectAwardsObj = Fill(Child<LevelSelectAwards>(c.m_LevelSelectObj.transform, "LevelSelectAwards")).gameObject;
+			c.m_LevelInfinityObj = Child<RectTransform>(c, "LevelInfinityPanel").gameObject;
+			c.m_InfiniteTextObj = Child<Text>(c.m_LevelInfinityObj.transform, "InfiniteText").gameObject;
+			c.m_InfiniteTextLocalObj = Child<Text>(c.m_LevelInfinityObj.transform, "InfiniteTextLocal").gameObject;
+			c.m_InfiniteLocalText = c.m_InfiniteTextLocalObj.GetComponent<Text>();
+			var right = Child<SelectStageRightPanel>(c.m_LevelInfinityObj.transform, "SelectStageRightPanel");
+			right.gameObject.AddComponent<FlickGesture>();
+			right.gameObject.AddComponent<TapGesture>();
+			c.m_RightPanelCollider = right.gameObject.AddComponent<MeshCollider>();
+			right.m_SelectStageLevelController = c.gameObject;
+		}, false);
+
+		// hero picker: one model shown and turning; flick for the next; the power-up button for it
+		var powerUp = Build<PowerUpButton>("PowerUpButton", canvas, null, c => {
+			c.starObj = Stars(c.transform);
+		}, false);
+		var playerLevel = New("SelectPlayerLevel", canvas, null, typeof(RectTransform));
+		powerUp.transform.SetParent(playerLevel.transform, false);
+		playerLevel.SetActive(false);
+		var picker = Build<SelectPlayerController>("SelectPlayerController", canvas, "SelectPlayerController", c => {
+			c.gameObject.AddComponent<FlickGesture>();
+			c.m_PlayerPanelCollider = c.gameObject.AddComponent<MeshCollider>();
+			c.m_PowerUpButtonObj = powerUp.gameObject;
+			c.m_SelectPlayers = selectPlayerTypes.Select((t, i) => SelectPlayerModel(c.transform, t, i + 1)).ToArray();
+		}, false);
+
+		// settings (with the language board as its child) and its volume sliders, wired to the AudioController
+		var setting = Build<SettingBoard>("SettingBoard", canvas, null, c => {
+			c.m_LanguageBoardObj = Fill(Child<LanguageBoard>(c.transform, "LanguageBoard")).gameObject;
+			c.m_MusicVolumeSlider = Child<Slider>(c.transform, "MusicVolumeSlider");
+			c.m_EffectVolumeSlider = Child<Slider>(c.transform, "EffectVolumeSlider");
+			c.m_MusicVolumeSlider.onValueChanged.AddListener(audioController.SetMusicVolumeValue);
+			c.m_EffectVolumeSlider.onValueChanged.AddListener(audioController.SetEffectVolumeValue);
+		}, false);
+		New("AppButton", canvas, null, typeof(AppButton));
+
+		titleController = Build<TitleController>("TitleController", canvas, "TitleController", c => {
+			c.canvasParent = canvas;
+			c.fadeCanvasObj = fadeCanvas;
+			c.selectStageLevelControllerObj = stagePanel.gameObject;
+			c.selectPlayerControllerObj = picker.gameObject;
+			c.selectPlayerLevelObj = playerLevel;
+			c.settingBoardObj = setting.gameObject;
+			c.titleUIObj = Child<RectTransform>(c, "TitleUI").gameObject;
+			c.titleUIObj.SetActive(false);
+			var ui = c.titleUIObj.transform;
+			c.titleSubLogoObj = Child<Text>(ui, "TitleSubLogo").gameObject;
+			c.startButtonObj = Child<RectTransform>(ui, "StartButton").gameObject;
+			c.startButtonTextObj = Child<Text>(c.startButtonObj.transform, "StartButtonText").gameObject;
+			c.startButtonTextLocalObj = Child<Text>(c.startButtonObj.transform, "StartButtonTextLocal").gameObject;
+			c.bingoButtonTextObj = Child<Text>(ui, "BingoButtonText").gameObject;
+			c.bingoButtonTextLocalObj = Child<Text>(ui, "BingoButtonTextLocal").gameObject;
+			c.bingoBulletImageObj = Child<Image>(ui, "BingoBulletImage").gameObject;
+			c.shopButtonObj = Child<RectTransform>(ui, "ShopButton").gameObject;
+			c.shopButtonTextObj = Child<Text>(c.shopButtonObj.transform, "ShopButtonText").gameObject;
+			c.shopButtonTextLocalObj = Child<Text>(c.shopButtonObj.transform, "ShopButtonTextLocal").gameObject;
+			c.settingButtonTextObj = Child<Text>(ui, "SettingButtonText").gameObject;
+			c.settingButtonTextLocalObj = Child<Text>(ui, "SettingButtonTextLocal").gameObject;
+			c.titleGameLevelObj = Child<RectTransform>(ui, "TitleGameLevel").gameObject;
+			c.gameLevelSliderObj = Fill(Child<GameLevelSlider>(c.titleGameLevelObj.transform, "GameLevelSlider")).gameObject;
+
+			c.selectLevelBoardPrefab = Prefab<SelectLevelBoard>("SelectLevelBoard", null, b =>
+				b.m_LevelButtonPrefab = Prefab<LevelButton>("LevelButton", null, l => Fill(l.gameObject.AddComponent<LevelSelectAwards>())).gameObject).gameObject;
+			c.bingoBoardPrefab = Prefab<BingoBoard>("BingoBoard", null, b => {
+				b.m_BingoSquarePrefab = Prefab<BingoSquare>("BingoSquare").gameObject;
+				Fill(b.gameObject.AddComponent<BingoBoardLocalize>());
+			}).gameObject;
+			c.shopBoardPrefab = Prefab<ShopBoard>("ShopBoard", "ShopBoard").gameObject;
+			c.howToPlayBoardPrefab = Prefab<HowToPlayBoard>("HowToPlayBoard").gameObject;
+			c.helpTipsSelectLevelBoardPrefab = Prefab<HelpTipsSelectLevelBoard>("HelpTipsSelectLevelBoard").gameObject;
+		});
+	}
+
+	static T Fill<T>(T c) where T : Component { Fill((Component)c); return c; }
+
+	// the level stars of PowerUpButton
+	static GameObject Stars(Transform parent)
+	{
+		var stars = Child<SelectPlayerDispStar>(parent, "Stars");
+		Fill(stars);
+		return stars.gameObject;
+	}
+
+	// a title hero model: its meshes get the renderers SetLockMaterial paints grey for a locked hero
+	static SelectPlayer SelectPlayerModel(Transform parent, Type type, int playerNo)
+	{
+		var go = new GameObject(type.Name.Replace("Select", ""));
+		go.SetActive(false);
+		go.transform.SetParent(parent, false);
+		var p = (SelectPlayer)go.AddComponent(type);
+		p.playerNo = playerNo;
+		p.lockMaterial = new Material("lockMaterial");
+		foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Where(f => f.FieldType == typeof(GameObject))) {
+			var part = Child<RectTransform>(p, f.Name).gameObject;
+			if (f.Name.Contains("Arrow") || f.Name.Contains("Punch") || f.Name == "spearObj") part.AddComponent<MeshRenderer>();
+			else part.AddComponent<SkinnedMeshRenderer>();
+			f.SetValue(p, part);
+		}
+		return p;
 	}
 }

@@ -68,10 +68,10 @@ public static partial class Scene
 	/// <summary>A scene object (active unless told otherwise) with these components, fields filled by wire before it wakes.</summary>
 	static GameObject New(string name, Transform parent, string tag, params Type[] components)
 	{
-		var go = new GameObject(name);
+		var go = new GameObject(name, components.Where(t => t == typeof(RectTransform)).ToArray());
 		go.tag = tag ?? "Untagged";
 		if (parent != null) go.transform.SetParent(parent, false);
-		foreach (var t in components) go.AddComponent(t);
+		foreach (var t in components.Where(t => t != typeof(RectTransform))) go.AddComponent(t);
 		return go;
 	}
 
@@ -110,31 +110,45 @@ public static partial class Scene
 		return typeof(T) == typeof(Transform) || typeof(T) == typeof(RectTransform) ? (T)(Component)go.transform : go.AddComponent<T>();
 	}
 
-	/// <summary>Gives every still-empty public field a blank placeholder child of the field's type (prefab fields excepted).</summary>
+	/// <summary>Gives every still-empty public field a blank placeholder child of the field's type (prefab fields excepted).
+	/// A child of that name already there (another script's field of the same name) is shared.</summary>
 	static void Fill(Component c)
 	{
-		foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
+		var fields = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public);
+		// a text field and the object field that shows it (roundLocalText / roundTextLocalObj) are one object
+		foreach (var f in fields.Where(f => typeof(Graphic).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.GetValue(c) as UnityEngine.Object == null)) {
+			var g = fields.FirstOrDefault(g => g.FieldType == typeof(GameObject) && g.Name.EndsWith("Obj") && TextKey(g.Name.Substring(0, g.Name.Length - 3)) == TextKey(f.Name));
+			if (g == null) continue;
+			var go = g.GetValue(c) as GameObject;
+			if (go == null) { go = Placeholder(c, g.Name); g.SetValue(c, go); }
+			f.SetValue(c, go.GetComponent(f.FieldType) ?? go.AddComponent(f.FieldType));
+		}
+		foreach (var f in fields) {
 			if (f.GetValue(c) is object v && !(v is UnityEngine.Object o && o == null)) continue;
 			if (f.Name.EndsWith("Prefab") || f.Name.EndsWith("Prefb") || f.Name.EndsWith("Prfab")) continue;
 			Type t = f.FieldType;
 			object value = null;
 			if (t == typeof(GameObject)) {
 				// a text or image object the game writes into gets its Text or Image
-				var go = Child<RectTransform>(c, f.Name).gameObject;
-				if (f.Name.Contains("Text")) go.AddComponent<Text>();
+				var go = Placeholder(c, f.Name);
+				if (go.GetComponent<Graphic>() != null) { }
+				else if (f.Name.Contains("Text")) go.AddComponent<Text>();
 				else if (f.Name.Contains("Image")) go.AddComponent<Image>();
 				value = go;
+			} else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly == typeof(GameObject).Assembly) {
+				var go = Placeholder(c, f.Name);
+				value = typeof(Transform).IsAssignableFrom(t) ? go.transform : go.GetComponent(t) ?? go.AddComponent(t);
 			}
-			else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly == typeof(GameObject).Assembly) value = Child(c, f.Name, t);
 			else if (t == typeof(Material)) value = new Material(f.Name);
-			else if (t == typeof(Sprite) || t == typeof(Texture) || t == typeof(Texture2D) || t == typeof(AudioClip))
-				value = t == typeof(Sprite) ? new Sprite { name = f.Name } : t == typeof(AudioClip) ? (UnityEngine.Object)new AudioClip { name = f.Name } : new Texture2D(2, 2) { name = f.Name };
+			else if (t == typeof(Sprite)) value = new Sprite { name = f.Name };
+			else if (t == typeof(AudioClip)) value = new AudioClip { name = f.Name };
+			else if (t == typeof(Texture) || t == typeof(Texture2D)) value = new Texture2D(2, 2) { name = f.Name };
 			if (value != null) f.SetValue(c, value);
 		}
 	}
-	static object Child(Component parent, string name, Type t) =>
-		typeof(Scene).GetMethod(nameof(Child), BindingFlags.NonPublic | BindingFlags.Static, new[] { typeof(Component), typeof(string), typeof(bool) })
-			.MakeGenericMethod(t).Invoke(null, new object[] { parent, name, true });
+	static string TextKey(string name) => name.Replace("Text", "").Replace("Local", "") + (name.Contains("Local") ? "+local" : "");
+	static GameObject Placeholder(Component c, string name) =>
+		c.transform.Find(name)?.gameObject ?? Child<RectTransform>(c, name).gameObject;
 
 	static AnimationClip Clip(string name, float length, bool loop) =>
 		new AnimationClip { name = name, length = length, wrapMode = loop ? WrapMode.Loop : WrapMode.Once };

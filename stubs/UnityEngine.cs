@@ -794,7 +794,7 @@ namespace UnityEngine
 			}
 			string dir = Path.GetDirectoryName(Path.GetFullPath(path));
 			Directory.CreateDirectory(dir);
-			File.WriteAllText(path, sb.ToString(), Encoding.UTF8);
+			File.WriteAllText(path, sb.ToString(), new UTF8Encoding(false));
 		}
 	}
 
