@@ -159,7 +159,7 @@ public static partial class Scene
 			(gc.resultBoardPrefab, gc.infiniteResultBoardPrefab, gc.maskBGPrefab, gc.watchAdsBoardPrefab) = (resultBoardPrefab, infiniteResultBoardPrefab, maskBGPrefab, watchAdsBoardPrefab);
 			gc.m_AudioSource = go.AddComponent<AudioSource>();
 			gc.m_AudioSource.loop = true;
-			if (audioController != null) audioController.m_MusicAudioSource = gc.m_AudioSource;
+			audioController.m_MusicAudioSource = gc.m_AudioSource;
 
 			// the HUD: score, the fort's three shields, the Infinity round
 			gc.gameplayUIObj = Build<GamePlayUI>("GamePlayUI", canvas, null, ui => {
@@ -180,11 +180,12 @@ public static partial class Scene
 			(gc.gameClearObj, gc.gameClearTextObj, gc.gameClearTextLocalObj, gc.gameClearLocalText) = Banner("GameClear", "GAME CLEAR !!!");
 			(gc.gameOverObj, gc.gameOverTextObj, gc.gameOverTextLocalObj, gc.gameOverLocalText) = Banner("GameOver", "GAME OVER");
 
-			// pause: the button, the board (its sliders wired as the inspector does) and the 3-2-1 countdown
+			// pause: the button, the board (retry, back to title, its sliders wired as the inspector does) and the 3-2-1 countdown
 			gc.pauseButtonObj = Build<PauseButton>("PauseButton", canvas, "PauseButton").gameObject;
 			gc.pauseBoardObj = Build<PauseBoard>("PauseBoard", canvas, null, b => {
 				(b.musicVolumeSlider, b.effectVolumeSlider) = (Child<Slider>(b, "MusicVolumeSlider"), Child<Slider>(b, "EffectVolumeSlider"));
-				if (audioController == null) return;
+				Child<RetryButton>(b, "RetryButton");
+				Child<GoTitleButton>(b, "GoTitleButton");
 				b.musicVolumeSlider.onValueChanged.AddListener(audioController.SetMusicVolumeValue);
 				b.effectVolumeSlider.onValueChanged.AddListener(audioController.SetEffectVolumeValue);
 			}, active: false).gameObject;
