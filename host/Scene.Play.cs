@@ -39,18 +39,19 @@ public static partial class Scene
 		("zombiedrone", typeof(EnemyZombieDrone), typeof(EnemyHealth), 3, 500, 50, 0.04f),
 		("zombieFake", typeof(EnemyZombieFake), typeof(EnemyHealth), 2, 300, 30, 0.05f),
 		("zombieGunman", typeof(EnemyZombieGunman), typeof(EnemyHealth), 8, 2000, 200, 0.04f),
-		("zombieOneEye", typeof(EnemyZombieOneEye), typeof(EnemyHealthZombieOneEye), 10, 3000, 300, 0.05f) };
+		("zombieOneEye", typeof(EnemyZombieOneEye), typeof(EnemyHealthZombieOneEye), 3, 3000, 300, 0.05f) };
 
-	// pool "Bullet": hero, guard and enemy shots with their tag, damage (Bullet), lifetime in seconds and collider size
+	// pool "Bullet": hero, guard and enemy shots with their tag, damage (Bullet), lifetime in seconds (a hero shot leaves the
+	// screen, z 33, by then) and collider size
 	static readonly (string name, Type script, string tag, float damage, float life, Vector3 size)[] Shots = {
-		("PlayerArcherBullet", typeof(PlayerArcherBullet), "Bullet", 1, 1.5f, Vector3.one * 0.6f),
-		("PlayerSpearBullet", typeof(PlayerSpearBullet), "Bullet", 1, 1.5f, Vector3.one * 0.6f),
+		("PlayerArcherBullet", typeof(PlayerArcherBullet), "Bullet", 1, 1.2f, Vector3.one * 0.6f),
+		("PlayerSpearBullet", typeof(PlayerSpearBullet), "Bullet", 1, 1.2f, Vector3.one * 0.6f),
 		("PlayerSamuraiZangeki", typeof(PlayerSamuraiZangeki), "Bullet", 1, 0.6f, new Vector3(2, 1, 0.6f)),
 		("PlayerRoboPunchBullet", typeof(PlayerRoboBullet), "Bullet", 1, 0, Vector3.one * 0.8f),
-		("PlayerGunmanBullet", typeof(PlayerGunmanBullet), "Bullet", 1, 1.5f, Vector3.one * 0.5f),
-		("PlayerNinjaShuriken", typeof(PlayerNinjaShuriken), "Bullet", 1, 1.5f, Vector3.one * 0.6f),
-		("PlayerRiflemanBullet", typeof(PlayerRiflemanBullet), "Bullet", 1, 1.5f, Vector3.one * 0.5f),
-		("PlayerMageBullet", typeof(PlayerMageBullet), "Bullet", 1, 1.5f, Vector3.one * 0.6f),
+		("PlayerGunmanBullet", typeof(PlayerGunmanBullet), "Bullet", 1, 1.2f, Vector3.one * 0.5f),
+		("PlayerNinjaShuriken", typeof(PlayerNinjaShuriken), "Bullet", 1, 1.2f, Vector3.one * 0.6f),
+		("PlayerRiflemanBullet", typeof(PlayerRiflemanBullet), "Bullet", 1, 1.2f, Vector3.one * 0.5f),
+		("PlayerMageBullet", typeof(PlayerMageBullet), "Bullet", 1, 1.2f, Vector3.one * 0.6f),
 		("PlayerMageFireWall", typeof(PlayerMageFireWall), "Bullet", 1, 1.5f, new Vector3(3, 2, 1)),
 		("PlayerBoomerangBullet", typeof(PlayerBoomerangBullet), "Bullet", 1, 0, Vector3.one * 0.8f),
 		("PlayerBombermanBullet", typeof(PlayerBombermanBullet), "Bullet", 0, 0, Vector3.one * 0.6f),
@@ -172,7 +173,7 @@ public static partial class Scene
 				(gc.gamePlayUIShieldObj, gc.gamePlayRoundObj, gc.roundTextObj, gc.roundTextLocalObj) = (shields.gameObject, round.gameObject, gc.roundText.gameObject, gc.roundLocalText.gameObject);
 				(ui.m_ScoreObj, ui.m_ShieldObj, ui.m_RoundObj) = (gc.scoreText.gameObject, shields.gameObject, round.gameObject);
 			}).gameObject;
-			gc.coinTopObj = Build<CoinTop>("CoinTop", canvas, null, c => c.m_CoinText = Child<TextMeshProUGUI>(c, "Coins")).gameObject;
+			gc.coinTopObj = Build<CoinTop>("CoinTop", canvas, null).gameObject;
 			gc.gameStartObj = Build<GameStartText>("GameStart", canvas, null, s => {
 				(s.m_GameStartText, s.m_GameStartLocalText) = (Child<TextMeshProUGUI>(s, "GameStartText"), Child<Text>(s, "GameStartTextLocal"));
 				(s.m_GameStartTextObj, s.m_GameStartTextLocalObj) = (s.m_GameStartText.gameObject, s.m_GameStartLocalText.gameObject);
