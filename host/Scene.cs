@@ -59,11 +59,18 @@ public static partial class Scene
 				foreach (var t in asm.GetTypes())
 					if (t.Namespace != "UnityEngine" && t.Namespace != "UnityEngine.StandIn" && !t.IsGenericTypeDefinition)
 						foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if (!f.IsLiteral && !f.IsInitOnly) initialStatics.Add((f, Copy(f.GetValue(null))));
+							if (!f.IsLiteral && (!f.IsInitOnly || f.GetValue(null) is System.Collections.IDictionary || f.GetValue(null) is System.Collections.IList && !f.FieldType.IsArray))
+								initialStatics.Add((f, Copy(f.GetValue(null))));
 		}
-		else foreach (var (f, v) in initialStatics) f.SetValue(null, Copy(v));
+		else foreach (var (f, v) in initialStatics) {
+			if (!f.IsInitOnly) { f.SetValue(null, Copy(v)); continue; }
+			// a readonly collection gets back its first contents
+			if (f.GetValue(null) is System.Collections.IDictionary d) { d.Clear(); foreach (System.Collections.DictionaryEntry e in (System.Collections.IDictionary)v) d.Add(e.Key, e.Value); }
+			else if (f.GetValue(null) is System.Collections.IList l) { l.Clear(); foreach (var e in (System.Collections.IList)v) l.Add(e); }
+		}
 	}
-	static object Copy(object v) => v is Array a ? a.Clone() : v is System.Collections.IList l && v.GetType().IsGenericType ? Activator.CreateInstance(v.GetType(), l) : v;
+	static object Copy(object v) => v is Array a ? a.Clone()
+		: (v is System.Collections.IList || v is System.Collections.IDictionary) && v.GetType().IsGenericType ? Activator.CreateInstance(v.GetType(), v) : v;
 
 	/// <summary>A scene object (active unless told otherwise) with these components, fields filled by wire before it wakes.</summary>
 	static GameObject New(string name, Transform parent, string tag, params Type[] components)

@@ -490,7 +490,7 @@ public class BingoBoard : MonoBehaviour
 
     	PlayClip(m_ReloadSound);
     	
-    	if(m_OnNewBingoBoard){
+    	{	// DispBingoCard は毎回9マス作るので、古いマスは毎回消す
     		for(int i=0; i<m_BingoSquareObj.Length; i++){
     			Destroy(m_BingoSquareObj[i]);
     		}
