@@ -336,9 +336,9 @@ public class PlayTests : GameTest
 		PoolManager.Pools[pool].Spawn(PoolManager.Pools[pool].prefabs[prefab], new Vector3(x, y, z), Quaternion.Euler(-15, 180, 0));
 
 	/// <summary>A stage with its waves stopped and the field empty, for the rule tests.</summary>
-	void QuietStage(int hero = 0, int mode = Const.LevelInfinity.CLOSE)
+	void QuietStage(int hero = 0, int level = 1, int mode = Const.LevelInfinity.CLOSE)
 	{
-		Play(hero, mode: mode);
+		Play(hero, level, mode: mode);
 		GameObject.Find("GameplayController").GetComponent<EnemyController>().StopSpawnEnemy();
 		foreach (var z in Tagged("Enemy")) PoolManager.Pools["Enemy"].Despawn(z.transform);
 	}
@@ -409,6 +409,17 @@ public class PlayTests : GameTest
 		Assert.False(box.gameObject.activeSelf);
 		Assert.Equal(bullets + 1, ApplicationController.bingoBullet);
 		Assert.True(treasure.gameObject.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AHeroFiresOnlyWhileFewerThanItsLevelsMaximumAreOut()
+	{
+		QuietStage(hero: 4, level: 4);
+		Do("touch 375 300");
+		int most = 0;
+		for (int i = 0; i < 40; i++) { Do("wait 0.05"); most = Math.Max(most, Tagged("Bullet").Length); }
+		Assert.Equal(12, most);	// level 4: 12 out, three a throw every 0.2 s
 		NoErrors();
 	}
 }
