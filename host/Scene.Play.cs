@@ -203,7 +203,8 @@ public static partial class Scene
 			var forts = go.AddComponent<SelectFort>();
 			(forts.fort1Prefab, forts.fort2Prefab, forts.fort3Prefab) = (Model("fort1", null, null, typeof(MeshRenderer)), Model("fort2", null, null, typeof(MeshRenderer)), Model("fort3", null, null, typeof(MeshRenderer)));
 			forts.fortGuardPrefab = Model("FortGuard", "FortGuard", null, typeof(FortGuard), typeof(Animation));
-			(forts.fortGuardPrefab.GetComponent<FortGuard>().bulletSpeed, forts.fortGuardPrefab.GetComponent<FortGuard>().bulletInterval) = (20, 1);
+			var guard = forts.fortGuardPrefab.GetComponent<FortGuard>();
+			(guard.bulletSpeed, guard.bulletInterval) = (20, 1);
 
 			// the ten heroes and the archer's dogs
 			var heroes = go.AddComponent<SelectGamePlayCharacter>();
