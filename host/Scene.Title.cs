@@ -96,7 +96,12 @@ public static partial class Scene
 				b.m_LevelButtonPrefab = Prefab<LevelButton>("LevelButton", null, l => Fill(l.gameObject.AddComponent<LevelSelectAwards>())).gameObject).gameObject;
 			c.bingoBoardPrefab = Prefab<BingoBoard>("BingoBoard", null, b => {
 				b.m_BingoSquarePrefab = Prefab<BingoSquare>("BingoSquare").gameObject;
-				Fill(b.gameObject.AddComponent<BingoBoardLocalize>());
+				// the result panel holds its coin and MIRACLE
+				b.m_ResultObj = Child<RectTransform>(b, "m_ResultObj").gameObject;
+				b.m_ResultCoinImageObj = Child<Image>(b.m_ResultObj.transform, "m_ResultCoinImageObj").gameObject;
+				b.m_ResultCoinText = Child<TextMeshProUGUI>(b.m_ResultObj.transform, "m_ResultCoinText");
+				b.m_MiracleObj = Child<Text>(b.m_ResultObj.transform, "m_MiracleObj").gameObject;
+				Fill(Child<BingoBoardLocalize>(b, "Localize"));	// its labels are its own
 			}).gameObject;
 			c.shopBoardPrefab = Prefab<ShopBoard>("ShopBoard", "ShopBoard").gameObject;
 			c.howToPlayBoardPrefab = Prefab<HowToPlayBoard>("HowToPlayBoard").gameObject;

@@ -139,8 +139,8 @@ public static partial class Scene
 				// a text or image object the game writes into gets its Text or Image
 				var go = Placeholder(c, f.Name);
 				if (go.GetComponent<Graphic>() != null) { }
-				else if (f.Name.Contains("Text")) go.AddComponent<Text>();
-				else if (f.Name.Contains("Image")) go.AddComponent<Image>();
+				else if (f.Name.Contains("Image") && !f.Name.Contains("Text")) go.AddComponent<Image>();
+				else if (f.Name.Contains("Text") || f.Name.Contains("Local")) go.AddComponent<Text>();
 				value = go;
 			} else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly == typeof(GameObject).Assembly) {
 				var go = Placeholder(c, f.Name);
