@@ -164,8 +164,6 @@ public class ResultBoard : MonoBehaviour {
 			SaveClearStageProc ();
 		}
 
-		CheckToDispNeedPowerBoard ();
-
 		if (ApplicationController.bingoBullet > _resultInfo.bingoBulletAtStart) {
 			NoticeBoardInfo noticeBoradInfo = new NoticeBoardInfo ();
 			noticeBoradInfo.type = Const.NoticeBoardType.PlayBingoBoard;
@@ -198,6 +196,7 @@ public class ResultBoard : MonoBehaviour {
 		gameLevelObj.GetComponent<ResultGameLevel>().DispInitGameLevel (resultInfo);
 		fortLevelObj.GetComponent<ResultFortLevel>().DispInitFortLevel (resultInfo);
 		coinObj.GetComponent<ResultCoin>().DispCoin (resultInfo);
+		CheckToDispNeedPowerBoard ();
 
 		iTween.MoveTo (this.gameObject, iTween.Hash ("position", new Vector3(0.0f, -10.0f, 0.0f), "time", 0.3f, "easeType", iTween.EaseType.linear , "isLocal", true , "oncomplete" , "FirstMoveComplete" , "oncompletetarget" , this.gameObject));
 	}
@@ -244,7 +243,7 @@ public class ResultBoard : MonoBehaviour {
 		}
 
 		if (resultInfo.onClear == true) {
-			int nowCoinCount = ApplicationController.coinCount + resultInfo.coin;
+			int nowCoinCount = ApplicationController.coinCount;
 			if (ApplicationController.levelupCoinTable [ApplicationController.playerLevel [ApplicationController.selectPlayerNo]] > nowCoinCount) {
 				return;
 			}
