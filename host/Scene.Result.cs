@@ -1,9 +1,158 @@
-// The result part of the scene: the result boards, notice boards, share and ranking boards.
+// The result part of the scene: the result boards, notice boards, share and ranking boards, the watch-ads board, AWSController.
+using System;
 using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
 
 public static partial class Scene
 {
 	static void BuildResult()
 	{
+		maskBGPrefab = Prefab<Image>("MaskBG").gameObject;
+		watchAdsBoardPrefab = Prefab<WatchAdsBoard>("WatchAdsBoard", null, b => Localized(b)).gameObject;
+		resultBoardPrefab = Prefab<ResultBoard>("ResultBoard", "ResultBoard", WireResultBoard).gameObject;
+		infiniteResultBoardPrefab = Prefab<InfiniteResultBoard>("InfiniteResultBoard", null, b => {
+			b.m_FirstPlayBestLocalText = Label<Text>(b, "m_FirstPlayBestLocalText", out b.m_FirstPlayBestTextLocalObj);
+			b.m_BestHeroObj = Child<RectTransform>(b, "m_BestHeroObj").gameObject;
+			b.m_BestHeroImage = Child<RawImage>(b.m_BestHeroObj.transform, "m_BestHeroImage");
+			b.m_TopHeroObj = Child<RectTransform>(b, "m_TopHeroObj").gameObject;
+			b.m_TopHeroImage = Child<RawImage>(b.m_TopHeroObj.transform, "m_TopHeroImage");
+			b.m_NewRecordObj = Child<RectTransform>(b, "m_NewRecordObj").gameObject;
+			b.m_NewRecordTextObj = Child<Text>(b.m_NewRecordObj.transform, "m_NewRecordTextObj").gameObject;
+			b.m_NewRecordTextLocalObj = Child<Text>(b.m_NewRecordObj.transform, "m_NewRecordTextLocalObj").gameObject;
+		}).gameObject;
+		Build<AWSController>("AWSController", null, "AWSController", a => { if (rankingUrl != null) a.serviceURL = rankingUrl; });
+	}
+
+	static void WireResultBoard(ResultBoard rb)
+	{
+		rb.stageLevelText = Label<TextMeshProUGUI>(rb, "stageLevelText", out rb.stageLevelTextObj);
+		rb.stageLevelLocalText = Label<Text>(rb, "stageLevelLocalText", out rb.stageLevelTextLocalObj);
+		rb.bestScoreText = Label<TextMeshProUGUI>(rb, "bestScoreText", out rb.bestScoreTextObj);
+		rb.adsButtonObj = Child<RectTransform>(rb, "adsButtonObj").gameObject;
+		var clock = Child<CountdownClock>(rb.adsButtonObj.transform, "countdownClockObj");
+		Fill(clock);
+		rb.countdownClockObj = clock.gameObject;
+
+		var coin = Child<ResultCoin>(rb, "coinObj");
+		rb.coinObj = coin.gameObject;
+		rb.getCoinText = coin.m_GetCoinText = Child<TextMeshProUGUI>(coin, "getCoinText");
+		rb.totalCoinText = Child<TextMeshProUGUI>(coin, "totalCoinText");
+
+		var aw = Child<ResultAwards>(rb, "awardsObj");
+		rb.awardsObj = aw.gameObject;
+		aw.m_CoinGetInfoObj = coin.gameObject;
+		aw.m_AllDestroyPlusCoinObj = Child<RectTransform>(aw, "m_AllDestroyPlusCoinObj", false).gameObject;
+		aw.m_NoDamagePlusCoinObj = Child<RectTransform>(aw, "m_NoDamagePlusCoinObj", false).gameObject;
+		aw.m_AllRescuePlusCoinObj = Child<RectTransform>(aw, "m_AllRescuePlusCoinObj", false).gameObject;
+		Fill(aw);
+
+		var gl = Child<ResultGameLevel>(rb, "gameLevelObj");
+		rb.gameLevelObj = gl.gameObject;
+		gl.gameLevelGuideText = Label<TextMeshProUGUI>(gl, "gameLevelGuideText", out gl.gameLevelGuideTextObj);
+		gl.gameLevelUpText = Label<TextMeshProUGUI>(gl, "gameLevelUpText", out gl.gameLevelUpTextObj);
+		gl.gameLevelUpLocalText = Label<Text>(gl, "gameLevelUpLocalText", out gl.gameLevelUpTextLocalObj);
+		Fill(gl);
+
+		var fl = Child<ResultFortLevel>(rb, "fortLevelObj");
+		rb.fortLevelObj = fl.gameObject;
+		fl.fortLevelGuideText = Label<TextMeshProUGUI>(fl, "fortLevelGuideText", out fl.fortLevelGuideTextObj);
+		fl.fortLevelUpText = Label<TextMeshProUGUI>(fl, "fortLevelUpText", out fl.fortLevelUpTextObj);
+		fl.fortLevelUpLocalText = Label<Text>(fl, "fortLevelUpLocalText", out fl.fortLevelUpTextLocalObj);
+		Fill(fl);
+		Fill(rb);
+
+		// the localized labels sit on the buttons and texts they name
+		var loc = rb.gameObject.AddComponent<ResultBoardLocalize>();
+		Labels(rb.bestScoreTextObj, "best", out loc.m_BestTextObj, out loc.m_BestTextLocalObj);
+		Labels(rb.rankingButtonObj, "ranking", out loc.m_RankingButtonTextObj, out loc.m_RankingButtonTextLocalObj);
+		Labels(rb.levelInfinityButtonObj, "infinity", out loc.m_InfinityButtonTextObj, out loc.m_InfinityButtonTextLocalObj);
+		Labels(rb.nextLevelButtonObj, "next", out loc.m_NextButtonTextObj, out loc.m_NextButtonTextLocalObj);
+		Labels(rb.adsButtonObj, "watchAnAds", out loc.m_WatchAnAdsTextObj, out loc.m_WatchAnAdsTextLocalObj);
+		Labels(rb.adsButtonObj, "up", out loc.m_UpTextObj, out loc.m_UpTextLocalObj);
+		Labels(aw.m_AllDestroyText, "allDestroyGuide", out loc.m_AllDestroyGuideTextObj, out loc.m_AllDestroyGuideTextLocalObj);
+		Labels(aw.m_NoDamageText, "noDamageGuide", out loc.m_NoDamageGuideTextObj, out loc.m_NoDamageGuideTextLocalObj);
+		Labels(aw.m_AllRescueText, "allRescueGuide", out loc.m_AllRescueGuideTextObj, out loc.m_AllRescueGuideTextLocalObj);
+		Labels(rb.shareButtonObj, "share", out loc.m_ShareButtonTextObj, out loc.m_ShareButtonTextLocalObj);
+		Labels(rb.powerUpButtonObj, "powerUp", out loc.m_PowerUpButtonTextObj, out loc.m_PowerUpButtonTextLocalObj);
+		Labels(rb.goTitleButtonObj, "goTitle", out loc.m_GoTitleButtonTextObj, out loc.m_GoTitleButtonTextLocalObj);
+		Labels(rb.retryButtonObj, "retry", out loc.m_RetryButtonTextObj, out loc.m_RetryButtonTextLocalObj);
+
+		rb.maskBGPrefab = maskBGPrefab;
+		rb.shareBoardPrefab = Prefab<ShareBoard>("ShareBoard").gameObject;
+		rb.gameLevelUpBoardPrefab = Notice<GameLevelUpBoard>("GameLevelUpBoard", b => {
+			b.m_PlayerNameText = Label<TextMeshProUGUI>(b, "m_PlayerNameText", out b.m_PlayerNameTextObj);
+			b.m_PlayerNameLocalText = Label<Text>(b, "m_PlayerNameLocalText", out b.m_PlayerNameTextLocalObj);
+			Localized(b);
+		});
+		rb.fortLevelUpBoardPrefab = Notice<FortLevelUpBoard>("FortLevelUpBoard", Localized);
+		rb.needPowerNoticeBoardPrefab = Notice<NeedPowerNoticeBoard>("NeedPowerNoticeBoard", Localized);
+		rb.needPowerBoardPrefab = Notice<NeedPowerBoard>("NeedPowerBoard", b => {
+			var p = Child<PowerUpButton>(b.m_BoardObj.transform, "PowerUpButton");
+			var stars = Child<SelectPlayerDispStar>(p, "starObj");
+			Fill(stars);
+			p.starObj = stars.gameObject;
+			Fill(p);
+			Localized(b);
+		});
+		rb.unlockInfinityBoardPrefab = Notice<UnlockInfinityBoard>("UnlockInfinityBoard", Localized);
+		rb.reviewBoardPrefab = Notice<ReviewBoard>("ReviewBoard", b => {
+			b.m_RateButtonLocalText = Label<Text>(b, "m_RateButtonLocalText", out b.m_RateButtonLocalTextObj);
+			b.m_NoThanksButtonLocalText = Label<Text>(b, "m_NoThanksButtonLocalText", out b.m_NoThanksButtonLocalTextObj);
+			b.m_AskLaterButtonLocalText = Label<Text>(b, "m_AskLaterButtonLocalText", out b.m_AskLaterButtonLocalTextObj);
+		});
+		rb.playBingoBoardPrefab = Notice<PlayBingoBoard>("PlayBingoBoard", Localized, "PlayBingoBoard");
+		rb.joinRanknigBoardPrefab = Notice<JoinRankingBoard>("JoinRankingBoard", b => {
+			b.m_RankingLocalText = Label<Text>(b, "m_RankingLocalText", out b.m_RankingTextLocalObj);
+			Localized(b);
+		});
+		rb.rankingBoardPrefab = Prefab<RankingBoard>("RankingBoard", null, r => {
+			// the child boards find the RankingBoard as their parent
+			r.m_PrivacyPolicyBoardObj = Child<PrivacyPolicyBoard>(r, "PrivacyPolicyBoard").gameObject;
+			r.m_MoreInfoBoardObj = Child<MoreInfoBoard>(r, "MoreInfoBoard").gameObject;
+			var entry = Child<EntryNameBoard>(r, "EntryNameBoard");
+			Fill(entry);
+			r.m_EntryNameBoardObj = entry.gameObject;
+			foreach (char ch in "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789") Key(entry, "Key" + ch, ch.ToString());
+			Key(entry, "KeyBack", "");
+			var score = Child<ScoreRankingBoard>(r, "ScoreRankingBoard");
+			score.m_RankObjPrefab = Prefab<RankObj>("RankObj").gameObject;
+			r.m_ScoreRankingBoardObj = score.gameObject;
+		}).gameObject;
+	}
+
+	/// <summary>A notice board prefab: the board (scaled in and out) with its close button.</summary>
+	static GameObject Notice<T>(string name, Action<T> wire, string tag = null) where T : NoticeBoard =>
+		Prefab<T>(name, tag, b => {
+			b.m_BoardObj = Child<RectTransform>(b, "m_BoardObj").gameObject;
+			b.m_CloseButtonObj = Child<RectTransform>(b.m_BoardObj.transform, "m_CloseButtonObj").gameObject;
+			wire?.Invoke(b);
+		}).gameObject;
+
+	/// <summary>The board's message in each language (NoticeBoardLocalize).</summary>
+	static void Localized(Component board) => Fill(Child<NoticeBoardLocalize>(board, "message"));
+
+	/// <summary>A text child of type T; obj gets its object.</summary>
+	static T Label<T>(Component parent, string name, out GameObject obj) where T : Component
+	{
+		var t = Child<T>(parent, name);
+		obj = t.gameObject;
+		return t;
+	}
+
+	/// <summary>An English and a localized label on parent.</summary>
+	static void Labels(GameObject parent, string name, out GameObject en, out GameObject local)
+	{
+		en = Child<Text>(parent.transform, name + "Text").gameObject;
+		local = Child<Text>(parent.transform, name + "TextLocal").gameObject;
+	}
+
+	/// <summary>A key of the name-entry keyboard.</summary>
+	static void Key(EntryNameBoard board, string name, string character)
+	{
+		var k = Child<EntryNameInputButton>(board, name);
+		k.m_ButtonCharacter = character;
+		k.m_EntryNameBoardObj = board.gameObject;
+		Fill(k);
 	}
 }
