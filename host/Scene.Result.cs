@@ -12,7 +12,6 @@ public static partial class Scene
 		watchAdsBoardPrefab = Prefab<WatchAdsBoard>("WatchAdsBoard", null, b => Localized(b)).gameObject;
 		resultBoardPrefab = Prefab<ResultBoard>("ResultBoard", "ResultBoard", WireResultBoard).gameObject;
 		infiniteResultBoardPrefab = Prefab<InfiniteResultBoard>("InfiniteResultBoard", null, b => {
-			b.m_FirstPlayBestLocalText = Label<Text>(b, "m_FirstPlayBestLocalText", out b.m_FirstPlayBestTextLocalObj);
 			b.m_BestHeroObj = Child<RectTransform>(b, "m_BestHeroObj").gameObject;
 			b.m_BestHeroImage = Child<RawImage>(b.m_BestHeroObj.transform, "m_BestHeroImage");
 			b.m_TopHeroObj = Child<RectTransform>(b, "m_TopHeroObj").gameObject;
@@ -26,13 +25,8 @@ public static partial class Scene
 
 	static void WireResultBoard(ResultBoard rb)
 	{
-		rb.stageLevelText = Label<TextMeshProUGUI>(rb, "stageLevelText", out rb.stageLevelTextObj);
-		rb.stageLevelLocalText = Label<Text>(rb, "stageLevelLocalText", out rb.stageLevelTextLocalObj);
-		rb.bestScoreText = Label<TextMeshProUGUI>(rb, "bestScoreText", out rb.bestScoreTextObj);
 		rb.adsButtonObj = Child<RectTransform>(rb, "adsButtonObj").gameObject;
-		var clock = Child<CountdownClock>(rb.adsButtonObj.transform, "countdownClockObj");
-		Fill(clock);
-		rb.countdownClockObj = clock.gameObject;
+		rb.countdownClockObj = Fill(Child<CountdownClock>(rb.adsButtonObj.transform, "countdownClockObj")).gameObject;
 
 		var coin = Child<ResultCoin>(rb, "coinObj");
 		rb.coinObj = coin.gameObject;
@@ -49,16 +43,10 @@ public static partial class Scene
 
 		var gl = Child<ResultGameLevel>(rb, "gameLevelObj");
 		rb.gameLevelObj = gl.gameObject;
-		gl.gameLevelGuideText = Label<TextMeshProUGUI>(gl, "gameLevelGuideText", out gl.gameLevelGuideTextObj);
-		gl.gameLevelUpText = Label<TextMeshProUGUI>(gl, "gameLevelUpText", out gl.gameLevelUpTextObj);
-		gl.gameLevelUpLocalText = Label<Text>(gl, "gameLevelUpLocalText", out gl.gameLevelUpTextLocalObj);
 		Fill(gl);
 
 		var fl = Child<ResultFortLevel>(rb, "fortLevelObj");
 		rb.fortLevelObj = fl.gameObject;
-		fl.fortLevelGuideText = Label<TextMeshProUGUI>(fl, "fortLevelGuideText", out fl.fortLevelGuideTextObj);
-		fl.fortLevelUpText = Label<TextMeshProUGUI>(fl, "fortLevelUpText", out fl.fortLevelUpTextObj);
-		fl.fortLevelUpLocalText = Label<Text>(fl, "fortLevelUpLocalText", out fl.fortLevelUpTextLocalObj);
 		Fill(fl);
 		Fill(rb);
 
@@ -80,38 +68,24 @@ public static partial class Scene
 
 		rb.maskBGPrefab = maskBGPrefab;
 		rb.shareBoardPrefab = Prefab<ShareBoard>("ShareBoard").gameObject;
-		rb.gameLevelUpBoardPrefab = Notice<GameLevelUpBoard>("GameLevelUpBoard", b => {
-			b.m_PlayerNameText = Label<TextMeshProUGUI>(b, "m_PlayerNameText", out b.m_PlayerNameTextObj);
-			b.m_PlayerNameLocalText = Label<Text>(b, "m_PlayerNameLocalText", out b.m_PlayerNameTextLocalObj);
-			Localized(b);
-		});
+		rb.gameLevelUpBoardPrefab = Notice<GameLevelUpBoard>("GameLevelUpBoard", Localized);
 		rb.fortLevelUpBoardPrefab = Notice<FortLevelUpBoard>("FortLevelUpBoard", Localized);
 		rb.needPowerNoticeBoardPrefab = Notice<NeedPowerNoticeBoard>("NeedPowerNoticeBoard", Localized);
 		rb.needPowerBoardPrefab = Notice<NeedPowerBoard>("NeedPowerBoard", b => {
 			var p = Child<PowerUpButton>(b.m_BoardObj.transform, "PowerUpButton");
-			var stars = Child<SelectPlayerDispStar>(p, "starObj");
-			Fill(stars);
-			p.starObj = stars.gameObject;
+			p.starObj = Stars(p.transform);
 			Fill(p);
 			Localized(b);
 		});
 		rb.unlockInfinityBoardPrefab = Notice<UnlockInfinityBoard>("UnlockInfinityBoard", Localized);
-		rb.reviewBoardPrefab = Notice<ReviewBoard>("ReviewBoard", b => {
-			b.m_RateButtonLocalText = Label<Text>(b, "m_RateButtonLocalText", out b.m_RateButtonLocalTextObj);
-			b.m_NoThanksButtonLocalText = Label<Text>(b, "m_NoThanksButtonLocalText", out b.m_NoThanksButtonLocalTextObj);
-			b.m_AskLaterButtonLocalText = Label<Text>(b, "m_AskLaterButtonLocalText", out b.m_AskLaterButtonLocalTextObj);
-		});
+		rb.reviewBoardPrefab = Notice<ReviewBoard>("ReviewBoard", null);
 		rb.playBingoBoardPrefab = Notice<PlayBingoBoard>("PlayBingoBoard", Localized, "PlayBingoBoard");
-		rb.joinRanknigBoardPrefab = Notice<JoinRankingBoard>("JoinRankingBoard", b => {
-			b.m_RankingLocalText = Label<Text>(b, "m_RankingLocalText", out b.m_RankingTextLocalObj);
-			Localized(b);
-		});
+		rb.joinRanknigBoardPrefab = Notice<JoinRankingBoard>("JoinRankingBoard", Localized);
 		rb.rankingBoardPrefab = Prefab<RankingBoard>("RankingBoard", null, r => {
 			// the child boards find the RankingBoard as their parent
 			r.m_PrivacyPolicyBoardObj = Child<PrivacyPolicyBoard>(r, "PrivacyPolicyBoard").gameObject;
 			r.m_MoreInfoBoardObj = Child<MoreInfoBoard>(r, "MoreInfoBoard").gameObject;
-			var entry = Child<EntryNameBoard>(r, "EntryNameBoard");
-			Fill(entry);
+			var entry = Fill(Child<EntryNameBoard>(r, "EntryNameBoard"));
 			r.m_EntryNameBoardObj = entry.gameObject;
 			foreach (char ch in "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789") Key(entry, "Key" + ch, ch.ToString());
 			Key(entry, "KeyBack", "");
@@ -131,14 +105,6 @@ public static partial class Scene
 
 	/// <summary>The board's message in each language (NoticeBoardLocalize).</summary>
 	static void Localized(Component board) => Fill(Child<NoticeBoardLocalize>(board, "message"));
-
-	/// <summary>A text child of type T; obj gets its object.</summary>
-	static T Label<T>(Component parent, string name, out GameObject obj) where T : Component
-	{
-		var t = Child<T>(parent, name);
-		obj = t.gameObject;
-		return t;
-	}
 
 	/// <summary>An English and a localized label on parent.</summary>
 	static void Labels(GameObject parent, string name, out GameObject en, out GameObject local)
