@@ -12,10 +12,13 @@ public static partial class Scene
 		watchAdsBoardPrefab = Prefab<WatchAdsBoard>("WatchAdsBoard", null, b => Localized(b)).gameObject;
 		resultBoardPrefab = Prefab<ResultBoard>("ResultBoard", "ResultBoard", WireResultBoard).gameObject;
 		infiniteResultBoardPrefab = Prefab<InfiniteResultBoard>("InfiniteResultBoard", null, b => {
+			// the best and top markers on the gauge, each a hero picture with its label
 			b.m_BestHeroObj = Child<RectTransform>(b, "m_BestHeroObj").gameObject;
 			b.m_BestHeroImage = Child<RawImage>(b.m_BestHeroObj.transform, "m_BestHeroImage");
+			Labels(b.m_BestHeroObj, "m_Best", out b.m_BestTextObj, out b.m_BestTextLocalObj);
 			b.m_TopHeroObj = Child<RectTransform>(b, "m_TopHeroObj").gameObject;
 			b.m_TopHeroImage = Child<RawImage>(b.m_TopHeroObj.transform, "m_TopHeroImage");
+			Labels(b.m_TopHeroObj, "m_Top", out b.m_TopTextObj, out b.m_TopTextLocalObj);
 			b.m_NewRecordObj = Child<RectTransform>(b, "m_NewRecordObj").gameObject;
 			b.m_NewRecordTextObj = Child<Text>(b.m_NewRecordObj.transform, "m_NewRecordTextObj").gameObject;
 			b.m_NewRecordTextLocalObj = Child<Text>(b.m_NewRecordObj.transform, "m_NewRecordTextLocalObj").gameObject;
