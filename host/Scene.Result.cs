@@ -9,7 +9,7 @@ public static partial class Scene
 	static void BuildResult()
 	{
 		maskBGPrefab = Prefab<Image>("MaskBG").gameObject;
-		watchAdsBoardPrefab = Prefab<WatchAdsBoard>("WatchAdsBoard", null, b => Localized(b)).gameObject;
+		watchAdsBoardPrefab = Prefab<WatchAdsBoard>("WatchAdsBoard", null, Localized).gameObject;
 		resultBoardPrefab = Prefab<ResultBoard>("ResultBoard", "ResultBoard", WireResultBoard).gameObject;
 		infiniteResultBoardPrefab = Prefab<InfiniteResultBoard>("InfiniteResultBoard", null, b => {
 			// the best and top markers on the gauge, each a hero picture with its label
