@@ -33,8 +33,11 @@ public static class Commands
 				case "flick":
 				case "tap":
 					return Gesture(a);
+				case "close":
+					if (!AndroidMessage.CloseOpen()) return "no dialog is open";
+					Engine.Step(Frame); return "";
 				case "wait":
-					Engine.Run(Num(a, 1)); return "";
+					Wait(Num(a, 1)); return "";
 				case "screen":
 					return Screen();
 				default:
@@ -44,6 +47,15 @@ public static class Commands
 			return "not a number in: " + line;
 		} catch (IndexOutOfRangeException) {
 			return "missing argument in: " + line;
+		}
+	}
+
+	// frames at 60 a second of game time; while the preloader shows, the game waits on the network in real time
+	static void Wait(float seconds)
+	{
+		for (int i = Math.Max(1, (int)Math.Round(seconds * 60)); i > 0; i--) {
+			if (AndroidNativeUtility.preloaderShown) System.Threading.Thread.Sleep(16);
+			Engine.Step(Frame);
 		}
 	}
 
@@ -122,9 +134,9 @@ public static class Commands
 		var sb = new StringBuilder();
 		var all = new List<GameObject>();
 		foreach (var root in Engine.Roots) Walk(root.transform, all);
-		// a board slid off the canvas (as the settings slide the language board) is not seen
-		var boards = all.Where(g => g.GetComponents<MonoBehaviour>().Any(m => m.GetType().Name.EndsWith("Board"))
-			&& Math.Abs(Scene.canvas.InverseTransformPoint(g.transform.position).x) < UnityEngine.Screen.width / 2).Select(g => g.name);
+		// what is slid off the canvas (as the settings slide the language board away) is not seen
+		all = all.Where(g => g.transform.root != Scene.canvas || Math.Abs(Scene.canvas.InverseTransformPoint(g.transform.position).x) < UnityEngine.Screen.width / 2).ToList();
+		var boards = all.Where(g => g.GetComponents<MonoBehaviour>().Any(m => m.GetType().Name.EndsWith("Board"))).Select(g => g.name);
 		sb.AppendLine("boards: " + string.Join(", ", boards));
 		foreach (var g in all) {
 			// a text the game writes shows it; a blank one stands for the label its art carries

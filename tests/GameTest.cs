@@ -50,7 +50,7 @@ public abstract class GameTest : IDisposable
 
 	protected void NoErrors() => Assert.Empty(Engine.Errors);
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		if (File.Exists(prefsPath)) File.Delete(prefsPath);
 	}
