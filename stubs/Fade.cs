@@ -15,8 +15,8 @@ public class Fade : MonoBehaviour
 	bool running;
 	Action onDone;
 
-	/// <summary>How much of the screen is covered: 0 clear, 1 opaque.</summary>
-	public float Range => alpha < 0 ? (ImageNow()?.color.a ?? 0f) : alpha;
+	// how much of the screen is covered: 0 clear, 1 opaque
+	float Range => alpha < 0 ? (ImageNow()?.color.a ?? 0f) : alpha;
 
 	public void FadeIn(float time, Action action) => Begin(1f, time, action);
 	public void FadeOut(float time) => Begin(0f, time, null);
