@@ -24,7 +24,6 @@ public static partial class Scene
 	public static void Load(string prefsPath, string rankingServiceUrl = null)
 	{
 		FreshProcess();
-		AndroidMessage.ClearOpen();
 		Engine.Reset(prefsPath);
 		rankingUrl = rankingServiceUrl;
 		Engine.NameLayer(8, "Enemy");

@@ -35,9 +35,6 @@ namespace PathologicalGames
 				return p;
 			}
 		}
-		public bool ContainsKey(string poolName) { Prune(); return pools.ContainsKey(poolName); }
-		public bool TryGetValue(string poolName, out SpawnPool pool) { Prune(); return pools.TryGetValue(poolName, out pool); }
-		public int Count { get { Prune(); return pools.Count; } }
 
 		/// <summary>For the host: a new pool on a new object "&lt;poolName&gt;Pool" at the origin.</summary>
 		public SpawnPool Create(string poolName)
@@ -75,9 +72,6 @@ namespace PathologicalGames
 				return t;
 			}
 		}
-		public bool ContainsKey(string prefabName) => items.ContainsKey(prefabName);
-		public bool TryGetValue(string prefabName, out Transform prefab) => items.TryGetValue(prefabName, out prefab);
-		public int Count => items.Count;
 	}
 
 	// One prefab of a pool and the copies made of it.

@@ -61,9 +61,6 @@ public class AndroidMessage
 		dialog.ActionComplete?.Invoke(AndroidDialogResult.CLOSED);
 		return true;
 	}
-
-	/// <summary>Host-facing: forgets every open dialog without answering (a new world, as after Engine.Reset).</summary>
-	public static void ClearOpen() { open.Clear(); }
 }
 
 public class AndroidSocialGate
@@ -90,9 +87,7 @@ namespace SA.Common.Models
 	/// <summary>The outcome of a native call (e.g. a Twitter post).</summary>
 	public class Result
 	{
-		public Result() { IsSucceeded = true; }
 		public Result(bool succeeded) { IsSucceeded = succeeded; }
 		public bool IsSucceeded { get; }
-		public bool IsFailed => !IsSucceeded;
 	}
 }

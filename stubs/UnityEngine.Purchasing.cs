@@ -40,8 +40,8 @@ namespace UnityEngine.Purchasing
 	{
 		static readonly StandardPurchasingModule instance = new StandardPurchasingModule();
 		internal static bool pays;
-		internal static readonly Dictionary<string, (string price, string title, string description)> metadata =
-			new Dictionary<string, (string, string, string)>();
+		internal static readonly Dictionary<string, (string price, string description)> metadata =
+			new Dictionary<string, (string, string)>();
 
 		public static StandardPurchasingModule Instance() => instance;
 
@@ -54,9 +54,9 @@ namespace UnityEngine.Purchasing
 		public static void TestPays(bool on) { pays = on; }
 
 		/// <summary>Host/test-facing: the metadata the store reports for a product id (default: all empty).</summary>
-		public static void SetProductMetadata(string productId, string localizedPriceString, string localizedTitle = "", string localizedDescription = "")
+		public static void SetProductMetadata(string productId, string localizedPriceString, string localizedDescription = "")
 		{
-			metadata[productId] = (localizedPriceString ?? "", localizedTitle ?? "", localizedDescription ?? "");
+			metadata[productId] = (localizedPriceString ?? "", localizedDescription ?? "");
 		}
 	}
 
@@ -86,12 +86,8 @@ namespace UnityEngine.Purchasing
 
 	public class ProductMetadata
 	{
-		public ProductMetadata(string priceString, string title, string description)
-		{
-			localizedPriceString = priceString; localizedTitle = title; localizedDescription = description;
-		}
+		public ProductMetadata(string priceString, string description) { localizedPriceString = priceString; localizedDescription = description; }
 		public string localizedPriceString { get; }
-		public string localizedTitle { get; }
 		public string localizedDescription { get; }
 	}
 
@@ -101,9 +97,6 @@ namespace UnityEngine.Purchasing
 		public ProductDefinition definition { get; }
 		public ProductMetadata metadata { get; }
 		public bool availableToPurchase => true;
-		/// <summary>Set only by a paid purchase (which only a test can cause).</summary>
-		public string receipt { get; internal set; }
-		public bool hasReceipt => receipt != null;
 	}
 
 	public class ProductCollection
@@ -111,7 +104,7 @@ namespace UnityEngine.Purchasing
 		readonly Product[] products;
 		internal ProductCollection(Product[] products) { this.products = products; }
 		public Product[] all => products;
-		public Product WithID(string id) => products.FirstOrDefault(p => p.definition.id == id) ?? products.FirstOrDefault(p => p.definition.storeSpecificId == id);
+		public Product WithID(string id) => products.FirstOrDefault(p => p.definition.id == id);
 	}
 
 	public class PurchaseEventArgs
@@ -157,7 +150,7 @@ namespace UnityEngine.Purchasing
 				if (defs.Count == 0) { listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable); return; }
 				var store = new Store(listener, defs.Select(d => {
 					StandardPurchasingModule.metadata.TryGetValue(d.id, out var m);
-					return new Product(d, new ProductMetadata(m.price ?? "", m.title ?? "", m.description ?? ""));
+					return new Product(d, new ProductMetadata(m.price ?? "", m.description ?? ""));
 				}).ToArray());
 				listener.OnInitialized(store, store);
 			});
@@ -183,7 +176,6 @@ namespace UnityEngine.Purchasing
 			Engine.After(UnityPurchasing.PurchaseDelay, () => {
 				if (paid) {
 					Engine.Print("[Store] paid: " + product.definition.storeSpecificId);
-					product.receipt = "test:" + product.definition.storeSpecificId;
 					listener.ProcessPurchase(new PurchaseEventArgs(product));
 				} else {
 					Engine.Print("[Store] payment declined: " + product.definition.storeSpecificId);

@@ -29,12 +29,8 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
-		public float magnitude => (float)Math.Sqrt(x * x + y * y);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 	}
 
@@ -46,11 +42,8 @@ namespace UnityEngine
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
-		public static Vector3 down => new Vector3(0, -1, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
-		public static Vector3 back => new Vector3(0, 0, -1);
 		public static Vector3 right => new Vector3(1, 0, 0);
-		public static Vector3 left => new Vector3(-1, 0, 0);
 		public float this[int i]
 		{
 			get { return i == 0 ? x : i == 1 ? y : z; }
@@ -59,7 +52,6 @@ namespace UnityEngine
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public float magnitude => (float)Math.Sqrt(sqrMagnitude);
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public void Normalize() { this = normalized; }
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
@@ -191,7 +183,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white => new Color(1, 1, 1, 1);
-		public static Color black => new Color(0, 0, 0, 1);
 		public static Color clear => new Color(0, 0, 0, 0);
 		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
@@ -212,21 +203,17 @@ namespace UnityEngine
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Log10(float f) => (float)Math.Log10(f);
 		public static float Abs(float f) => Math.Abs(f);
-		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 		public static float Min(float a, float b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
-		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 	}
 
 	public static class Random
 	{
 		internal static System.Random rng = new System.Random();
-		public static float value => (float)rng.NextDouble();
 		// Unity: the float form includes max, the int form excludes it; swapped bounds are allowed.
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 		public static int Range(int min, int max) => max > min ? rng.Next(min, max) : max < min ? rng.Next(max + 1, min + 1) : min;
@@ -244,10 +231,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform => collider != null ? collider.transform : null;
-		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
 	}
 
 	public struct LayerMask
@@ -257,8 +240,7 @@ namespace UnityEngine
 		{
 			names[0] = "Default"; names[1] = "TransparentFX"; names[2] = "Ignore Raycast"; names[4] = "Water"; names[5] = "UI";
 		}
-		public static int NameToLayer(string name) => Array.IndexOf(names, name);
-		public static string LayerToName(int layer) => names[layer] ?? "";
+		static int NameToLayer(string name) => Array.IndexOf(names, name);
 		public static int GetMask(params string[] layerNames)
 		{
 			int mask = 0;
@@ -279,7 +261,6 @@ namespace UnityEngine
 		readonly int id = ++nextId;
 
 		public virtual string name { get { return m_Name; } set { m_Name = value; } }
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().Name + ")";
 		public override bool Equals(object o) => o is Object other ? this == other : o == null && destroyed;
 		public override int GetHashCode() => id;
@@ -343,7 +324,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool CompareTag(string t) => tag == t;
 
 		public void SetActive(bool value)
 		{
@@ -438,7 +418,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
 		public T[] GetComponents<T>() where T : class => m_GameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>() where T : class => m_GameObject.GetComponentInChildren<T>();
-		public bool CompareTag(string t) => m_GameObject.tag == t;
 		public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
 		public void SendMessage(string methodName, SendMessageOptions options) => m_GameObject.SendMessage(methodName, options);
@@ -492,16 +471,9 @@ namespace UnityEngine
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			var it = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			var co = StartCoroutine(it);
-			if (co != null) co.methodName = methodName;
-			return co;
+			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
 		}
-		public void StopCoroutine(string methodName) { foreach (var c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
-		public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { foreach (var c in coroutines.ToArray()) if (c.Holds(routine)) c.Stop(); }
 		public void StopAllCoroutines() { foreach (var c in coroutines.ToArray()) c.Stop(); }
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class YieldInstruction { }
@@ -515,7 +487,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
-		internal string methodName;
 		internal bool done;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		// what it waits for
@@ -525,7 +496,6 @@ namespace UnityEngine
 		internal Coroutine waitOn;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
-		internal bool Holds(IEnumerator e) => stack.Contains(e);
 		internal void Stop()
 		{
 			done = true;
@@ -581,7 +551,6 @@ namespace UnityEngine
 		public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
 		public Transform root { get { var t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
 		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
 		public void SetParent(Transform p) => SetParent(p, true);
@@ -607,7 +576,6 @@ namespace UnityEngine
 			m_Parent.children.Remove(this);
 			m_Parent.children.Add(this);
 		}
-		public int GetSiblingIndex() => m_Parent == null ? 0 : m_Parent.children.IndexOf(this);
 
 		public Transform Find(string path)
 		{
@@ -637,9 +605,7 @@ namespace UnityEngine
 			set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
@@ -649,7 +615,6 @@ namespace UnityEngine
 			Vector3 s = lossyScale;
 			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
 		public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
 		public void Rotate(Vector3 eulers, Space space)
@@ -659,7 +624,6 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void Translate(Vector3 d) { position = position + rotation * d; }
 		public void LookAt(Transform target) => LookAt(target.position);
 		public void LookAt(Vector3 worldPosition)
 		{
@@ -673,27 +637,19 @@ namespace UnityEngine
 		}
 	}
 
-	public class RectTransform : Transform
-	{
-		public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		internal override void CopyFrom(Component source) { base.CopyFrom(source); sizeDelta = ((RectTransform)source).sizeDelta; }
-	}
+	public class RectTransform : Transform { }
 
 	// ------------------------------------------------------------------ time, debug, input, screen, application
 	public static class Time
 	{
-		internal static float m_Time, m_DeltaTime, m_FixedTime, m_Real, m_UnscaledDelta;
+		internal static float m_Time, m_DeltaTime, m_FixedTime, m_Real;
 		internal static bool inFixedStep;
 		internal static int m_Frame;
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float deltaTime => inFixedStep ? fixedDeltaTime : m_DeltaTime;
-		public static float unscaledDeltaTime => m_UnscaledDelta;
 		public static float time => inFixedStep ? m_FixedTime : m_Time;
-		public static float fixedTime => m_FixedTime;
 		public static float realtimeSinceStartup => m_Real;
-		public static float unscaledTime => m_Real;
 		public static int frameCount => m_Frame;
 	}
 
@@ -709,8 +665,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 750;
-		public static int height { get; internal set; } = 1334;
+		public static int width => 750;
+		public static int height => 1334;
 	}
 
 	public static class Input
@@ -827,7 +783,6 @@ namespace UnityEngine
 			}
 			return o;
 		}
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
 	}
 
 	// ------------------------------------------------------------------ rendering, audio, animation
@@ -835,7 +790,6 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public Material material { get; set; }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		internal override void CopyFrom(Component source) { var s = (Renderer)source; enabled = s.enabled; material = s.material; }
 	}
 	public class MeshRenderer : Renderer { }
@@ -896,35 +850,28 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
 		void OnDisable() { isPlaying = false; }
-		internal override void CopyFrom(Component source) { var s = (AudioSource)source; clip = s.clip; volume = s.volume; loop = s.loop; mute = s.mute; }
+		internal override void CopyFrom(Component source) { var s = (AudioSource)source; clip = s.clip; volume = s.volume; loop = s.loop; }
 	}
 
 	public class AnimationState
 	{
-		public string name { get; internal set; }
 		public float speed { get; set; } = 1f;
-		public float length { get; internal set; }
-		public float time { get; set; }
-		public WrapMode wrapMode { get; set; }
-		public bool enabled { get; set; }
+		internal string name;
+		internal float length, time;
+		internal WrapMode wrapMode;
 		internal AnimationState Copy() => new AnimationState { name = name, speed = speed, length = length, wrapMode = wrapMode };
 	}
 
 	// Legacy animation: named clips with a length; a clip that does not loop stops once it has run its length.
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		AnimationState current;
 		readonly Queue<string> queued = new Queue<string>();
-		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 
 		public void AddClip(AnimationClip c, string newName)
 		{
@@ -940,16 +887,11 @@ namespace UnityEngine
 			}
 			return s;
 		}
-		public int GetClipCount() => states.Count;
-		public IEnumerator GetEnumerator() => states.Values.ToList().GetEnumerator();
-		public bool isPlaying => current != null;
-		public bool Play() => clip != null && Play(clip.name);
+		void Begin(string name) { current = State(name); current.time = 0; }
 		public bool Play(string name)
 		{
 			queued.Clear();
-			current = State(name);
-			current.time = 0;
-			current.enabled = true;
+			Begin(name);
 			return true;
 		}
 		public AnimationState PlayQueued(string name)
@@ -959,47 +901,33 @@ namespace UnityEngine
 		}
 		public void Stop()
 		{
-			if (current != null) current.enabled = false;
 			current = null;
 			queued.Clear();
 		}
-		public void Stop(string name) { if (current != null && current.name == name) Stop(); }
 		public bool IsPlaying(string name) => current != null && current.name == name;
-		void OnEnable() { if (playAutomatically && current == null && clip != null) Play(clip.name); }
 		void Update()
 		{
 			if (current == null) return;
 			current.time += Time.deltaTime * current.speed;
 			bool loops = current.wrapMode == WrapMode.Loop || current.wrapMode == WrapMode.PingPong || current.wrapMode == WrapMode.ClampForever;
 			if (!loops && current.time >= current.length) {
-				current.enabled = false;
 				current = null;
-				if (queued.Count > 0) {
-					string next = queued.Dequeue();
-					current = State(next);
-					current.time = 0;
-					current.enabled = true;
-				}
+				if (queued.Count > 0) Begin(queued.Dequeue());
 			}
 		}
 		internal override void CopyFrom(Component source)
 		{
-			var s = (Animation)source;
-			clip = s.clip; playAutomatically = s.playAutomatically;
-			foreach (var kv in s.states) states[kv.Key] = kv.Value.Copy();
+			foreach (var kv in ((Animation)source).states) states[kv.Key] = kv.Value.Copy();
 		}
 	}
 
+	// A placeholder effect: it plays for a second after it is activated.
 	public class ParticleSystem : Component
 	{
-		// how long the placeholder effect plays after it is activated
-		public float duration { get; set; } = 1f;
-		internal float startTime;
-		public bool IsAlive() => IsAlive(true);
+		const float duration = 1f;
+		float startTime;
 		public bool IsAlive(bool withChildren) => Time.time - startTime < duration;
-		public void Play() { startTime = Time.time; }
 		void OnEnable() { startTime = Time.time; }
-		internal override void CopyFrom(Component source) { duration = ((ParticleSystem)source).duration; }
 	}
 
 	// ------------------------------------------------------------------ physics
@@ -1020,7 +948,6 @@ namespace UnityEngine
 		}
 		// world-space bounds of the shape
 		internal virtual void WorldBox(out Vector3 min, out Vector3 max) { Box(Vector3.zero, Vector3.one, out min, out max); }
-		internal virtual bool IsSphere(out Vector3 c, out float r) { c = default; r = 0; return false; }
 		protected void Box(Vector3 center, Vector3 size, out Vector3 min, out Vector3 max)
 		{
 			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
@@ -1041,28 +968,8 @@ namespace UnityEngine
 		internal override void WorldBox(out Vector3 min, out Vector3 max) { Box(center, size, out min, out max); }
 		internal override void CopyFrom(Component source) { base.CopyFrom(source); var s = (BoxCollider)source; center = s.center; size = s.size; }
 	}
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-		internal override bool IsSphere(out Vector3 c, out float r)
-		{
-			c = transform.TransformPoint(center);
-			Vector3 s = transform.lossyScale;
-			r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-			return true;
-		}
-		internal override void WorldBox(out Vector3 min, out Vector3 max)
-		{
-			IsSphere(out var c, out var r);
-			min = c - Vector3.one * r; max = c + Vector3.one * r;
-		}
-		internal override void CopyFrom(Component source) { base.CopyFrom(source); var s = (SphereCollider)source; center = s.center; radius = s.radius; }
-	}
 	// The mesh itself is not had: a mesh collider is the unit box of its transform.
 	public class MeshCollider : Collider { }
-
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
 
 	public class Rigidbody : Component
 	{
@@ -1070,49 +977,27 @@ namespace UnityEngine
 		public Vector3 angularVelocity { get; set; }
 		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
-		public float mass { get; set; } = 1f;
 		internal Vector3? movePosition;
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void MovePosition(Vector3 p) { movePosition = p; }
-		public void MoveRotation(Quaternion q) { transform.rotation = q; }
-		public void AddForce(Vector3 f) => AddForce(f, ForceMode.Force);
-		public void AddForce(Vector3 f, ForceMode mode) { velocity += Physics.Change(f, mode, mass); }
-		public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
-		public void AddTorque(Vector3 t) { angularVelocity += Physics.Change(t, ForceMode.Force, mass); }
-		public void AddTorque(float x, float y, float z) => AddTorque(new Vector3(x, y, z));
+		// a force over one physics step, on a body of mass 1
+		public void AddForce(Vector3 f) { velocity += f * Time.fixedDeltaTime; }
+		public void AddTorque(float x, float y, float z) { angularVelocity += new Vector3(x, y, z) * Time.fixedDeltaTime; }
 		internal override void CopyFrom(Component source)
 		{
 			var s = (Rigidbody)source;
-			useGravity = s.useGravity; isKinematic = s.isKinematic; mass = s.mass; velocity = s.velocity; angularVelocity = s.angularVelocity;
+			useGravity = s.useGravity; isKinematic = s.isKinematic; velocity = s.velocity; angularVelocity = s.angularVelocity;
 		}
 	}
 
 	public static class Physics
 	{
 		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-		internal static Vector3 Change(Vector3 f, ForceMode mode, float mass)
-		{
-			switch (mode) {
-				case ForceMode.Impulse: return f / mass;
-				case ForceMode.VelocityChange: return f;
-				case ForceMode.Acceleration: return f * Time.fixedDeltaTime;
-				default: return f * Time.fixedDeltaTime / mass;
-			}
-		}
 		internal static IEnumerable<Collider> Live() =>
 			Engine.objects.ToArray().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed);
 
 		internal static bool Overlap(Collider a, Collider b)
 		{
-			bool sa = a.IsSphere(out var ca, out var ra), sb = b.IsSphere(out var cb, out var rb);
-			if (sa && sb) return (ca - cb).sqrMagnitude <= (ra + rb) * (ra + rb);
-			if (sa || sb) {
-				Collider box = sa ? b : a;
-				Vector3 c = sa ? ca : cb; float r = sa ? ra : rb;
-				box.WorldBox(out var min, out var max);
-				return SphereBox(c, r, min, max);
-			}
 			a.WorldBox(out var amin, out var amax);
 			b.WorldBox(out var bmin, out var bmax);
 			return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
@@ -1127,12 +1012,8 @@ namespace UnityEngine
 		{
 			var list = new List<Collider>();
 			foreach (var c in Live()) {
-				if (c.IsSphere(out var cc, out var cr)) {
-					if ((cc - position).sqrMagnitude <= (cr + radius) * (cr + radius)) list.Add(c);
-				} else {
-					c.WorldBox(out var min, out var max);
-					if (SphereBox(position, radius, min, max)) list.Add(c);
-				}
+				c.WorldBox(out var min, out var max);
+				if (SphereBox(position, radius, min, max)) list.Add(c);
 			}
 			return list.ToArray();
 		}
@@ -1143,26 +1024,15 @@ namespace UnityEngine
 			float best = float.MaxValue;
 			foreach (var c in Live()) {
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
-				float d;
-				if (c.IsSphere(out var cc, out var r)) {
-					Vector3 oc = ray.origin - cc;
-					float b = Vector3.Dot(oc, ray.direction), q = oc.sqrMagnitude - r * r, disc = b * b - q;
-					if (disc < 0) continue;
-					d = -b - (float)Math.Sqrt(disc);
-					if (d < 0) d = -b + (float)Math.Sqrt(disc);
-					if (d < 0) continue;
-				} else {
-					c.WorldBox(out var min, out var max);
-					if (!RayBox(ray, min, max, out d)) continue;
-				}
+				c.WorldBox(out var min, out var max);
+				if (!RayBox(ray, min, max, out float d)) continue;
 				if (d <= maxDistance && d < best) {
 					best = d;
-					hitInfo = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+					hitInfo = new RaycastHit { collider = c };
 				}
 			}
 			return best < float.MaxValue;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray, out hitInfo, maxDistance, ~0);
 		static bool RayBox(Ray ray, Vector3 min, Vector3 max, out float dist)
 		{
 			float tmin = 0, tmax = float.MaxValue;
@@ -1465,7 +1335,7 @@ namespace UnityEngine.StandIn
 			objects.Clear(); behaviours.Clear(); startQueue.Clear(); coroutines.Clear();
 			destroyQueue.Clear(); timers.Clear(); touching.Clear();
 			prefabRoot = null;
-			Time.m_Time = Time.m_DeltaTime = Time.m_FixedTime = Time.m_Real = Time.m_UnscaledDelta = 0;
+			Time.m_Time = Time.m_DeltaTime = Time.m_FixedTime = Time.m_Real = 0;
 			Time.m_Frame = 0; Time.timeScale = 1; fixedAccumulator = 0;
 			Input.held = Input.down = Input.up = false; Input.mousePosition = Vector3.zero;
 			Resources.assets.Clear();
@@ -1475,11 +1345,8 @@ namespace UnityEngine.StandIn
 
 		/// <summary>Gives a layer index a name (as the project settings would).</summary>
 		public static void NameLayer(int index, string name) { LayerMask.names[index] = name; }
-		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 		/// <summary>Makes Random repeatable.</summary>
 		public static void Seed(int seed) { Random.rng = new System.Random(seed); }
-		/// <summary>Registers an asset that Resources.Load finds by name.</summary>
-		public static void AddResource(string name, Object asset) { Resources.assets[name] = asset; }
 
 		/// <summary>An inactive holder: objects under it are prefabs (not awake, not found, instantiated as active roots).</summary>
 		public static GameObject PrefabRoot
@@ -1502,18 +1369,10 @@ namespace UnityEngine.StandIn
 			destroyQueue.Add((obj, Time.m_Time + delay));
 		}
 
-		/// <summary>Runs frames for that many seconds of unscaled time at the given rate.</summary>
-		public static void Run(float seconds, int fps = 60)
-		{
-			int frames = Math.Max(1, (int)Math.Round(seconds * fps));
-			for (int i = 0; i < frames; i++) Step(1f / fps);
-		}
-
 		/// <summary>One frame.</summary>
 		public static void Step(float dt)
 		{
 			Time.m_Frame++;
-			Time.m_UnscaledDelta = dt;
 			Time.m_Real += dt;
 			Time.m_DeltaTime = dt * Time.timeScale;
 			Time.m_Time += Time.m_DeltaTime;
