@@ -33,8 +33,7 @@ public static partial class Scene
 			c.m_LeftPanelCollider = c.m_LevelSelectObj.AddComponent<MeshCollider>();
 			c.m_LevelSelectAwardsObj = Fill(Child<LevelSelectAwards>(c.m_LevelSelectObj.transform, "LevelSelectAwards")).gameObject;
 			c.m_LevelInfinityObj = Child<RectTransform>(c, "LevelInfinityPanel").gameObject;
-			c.m_InfiniteTextObj = Child<Text>(c.m_LevelInfinityObj.transform, "InfiniteText").gameObject;
-			c.m_InfiniteTextLocalObj = Child<Text>(c.m_LevelInfinityObj.transform, "InfiniteTextLocal").gameObject;
+			Labels(c.m_LevelInfinityObj, "Infinite", out c.m_InfiniteTextObj, out c.m_InfiniteTextLocalObj);
 			c.m_InfiniteLocalText = c.m_InfiniteTextLocalObj.GetComponent<Text>();
 			var right = Child<SelectStageRightPanel>(c.m_LevelInfinityObj.transform, "SelectStageRightPanel");
 			right.gameObject.AddComponent<FlickGesture>();
@@ -79,16 +78,12 @@ public static partial class Scene
 			var ui = c.titleUIObj.transform;
 			c.titleSubLogoObj = Child<Text>(ui, "TitleSubLogo").gameObject;
 			c.startButtonObj = Child<RectTransform>(ui, "StartButton").gameObject;
-			c.startButtonTextObj = Child<Text>(c.startButtonObj.transform, "StartButtonText").gameObject;
-			c.startButtonTextLocalObj = Child<Text>(c.startButtonObj.transform, "StartButtonTextLocal").gameObject;
-			c.bingoButtonTextObj = Child<Text>(ui, "BingoButtonText").gameObject;
-			c.bingoButtonTextLocalObj = Child<Text>(ui, "BingoButtonTextLocal").gameObject;
+			Labels(c.startButtonObj, "StartButton", out c.startButtonTextObj, out c.startButtonTextLocalObj);
+			Labels(c.titleUIObj, "BingoButton", out c.bingoButtonTextObj, out c.bingoButtonTextLocalObj);
 			c.bingoBulletImageObj = Child<Image>(ui, "BingoBulletImage").gameObject;
 			c.shopButtonObj = Child<RectTransform>(ui, "ShopButton").gameObject;
-			c.shopButtonTextObj = Child<Text>(c.shopButtonObj.transform, "ShopButtonText").gameObject;
-			c.shopButtonTextLocalObj = Child<Text>(c.shopButtonObj.transform, "ShopButtonTextLocal").gameObject;
-			c.settingButtonTextObj = Child<Text>(ui, "SettingButtonText").gameObject;
-			c.settingButtonTextLocalObj = Child<Text>(ui, "SettingButtonTextLocal").gameObject;
+			Labels(c.shopButtonObj, "ShopButton", out c.shopButtonTextObj, out c.shopButtonTextLocalObj);
+			Labels(c.titleUIObj, "SettingButton", out c.settingButtonTextObj, out c.settingButtonTextLocalObj);
 			c.titleGameLevelObj = Child<RectTransform>(ui, "TitleGameLevel").gameObject;
 			c.gameLevelSliderObj = Fill(Child<GameLevelSlider>(c.titleGameLevelObj.transform, "GameLevelSlider")).gameObject;
 
