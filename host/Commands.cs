@@ -76,36 +76,33 @@ public static class Commands
 		try { return GameObject.FindWithTag(name); } catch (Exception) { return null; }
 	}
 
+	// as in Unity, a handler runs only from a button the scene wires to it (a persistent call to a component of the object),
+	// and only while that button shows
 	static string Click(string objectName, string method, string arg)
 	{
 		var go = Find(objectName);
 		if (go == null) return "no active object " + objectName;
-		var slider = go.GetComponent<Slider>();
-		if (slider != null && method == "value") {
+		if (method == "value") {
+			var slider = go.GetComponent<Slider>();
+			if (slider == null || !slider.isActiveAndEnabled) return objectName + " is not an active slider";
+			if (arg == null) return "usage: click SLIDER value V";
 			slider.value = float.Parse(arg, CultureInfo.InvariantCulture);
-		} else if (!go.GetComponents<MonoBehaviour>().Any(m => HasMethod(m, method))) {
-			return objectName + " has no " + method;
-		} else if (arg == null) go.SendMessage(method);
-		else go.SendMessage(method, Arg(arg));
+		} else {
+			string what = objectName + " " + method + (arg == null ? "" : " " + arg);
+			var all = new List<GameObject>();
+			foreach (var root in Engine.Roots) Walk(root.transform, all, true);
+			var wired = all.SelectMany(g => g.GetComponents<Button>()).Where(b => arg == null && Calls(b, go, method)).ToList();
+			if (wired.Count == 0) return "no button for " + what;
+			var button = wired.FirstOrDefault(b => b.isActiveAndEnabled);
+			if (button == null) return "the button for " + what + " is hidden";
+			button.onClick.Invoke();
+		}
 		Engine.Step(Frame);
 		return "";
 	}
 
-	static bool HasMethod(MonoBehaviour m, string method)
-	{
-		for (Type t = m.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			if (t.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly).Any(x => x.Name == method))
-				return true;
-		return false;
-	}
-
-	static object Arg(string s)
-	{
-		if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) return i;
-		if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
-		if (bool.TryParse(s, out bool b)) return b;
-		return s;
-	}
+	static bool Calls(Button b, GameObject go, string method) => Enumerable.Range(0, b.onClick.GetPersistentEventCount())
+		.Any(i => b.onClick.GetPersistentMethodName(i) == method && (b.onClick.GetPersistentTarget(i) as Component)?.gameObject == go);
 
 	static string Gesture(string[] a)
 	{
@@ -149,11 +146,11 @@ public static class Commands
 		return sb.ToString().TrimEnd();
 	}
 
-	static void Walk(Transform t, List<GameObject> into)
+	static void Walk(Transform t, List<GameObject> into, bool hidden = false)
 	{
-		if (!t.gameObject.activeSelf) return;
+		if (!t.gameObject.activeSelf && !hidden) return;
 		into.Add(t.gameObject);
-		foreach (Transform c in t) Walk(c, into);
+		foreach (Transform c in t) Walk(c, into, hidden);
 	}
 
 	static string Status()

@@ -182,11 +182,15 @@ public static partial class Scene
 			(gc.gameOverObj, gc.gameOverTextObj, gc.gameOverTextLocalObj, gc.gameOverLocalText) = Banner("GameOver", "GAME OVER");
 
 			// pause: the button, the board (retry, back to title, its sliders wired as the inspector does) and the 3-2-1 countdown
-			gc.pauseButtonObj = Build<PauseButton>("PauseButton", canvas, "PauseButton").gameObject;
+			gc.pauseButtonObj = Build<PauseButton>("PauseButton", canvas, "PauseButton", p => Wire(p.gameObject, p, "OnPauseButton"), active: false).gameObject;
 			gc.pauseBoardObj = Build<PauseBoard>("PauseBoard", canvas, null, b => {
 				(b.musicVolumeSlider, b.effectVolumeSlider) = (Child<Slider>(b, "MusicVolumeSlider"), Child<Slider>(b, "EffectVolumeSlider"));
-				Child<RetryButton>(b, "RetryButton");
-				Child<GoTitleButton>(b, "GoTitleButton");
+				var retry = Child<RetryButton>(b, "RetryButton");
+				Wire(retry.gameObject, retry, "OnRetryButton");
+				var goTitle = Child<GoTitleButton>(b, "GoTitleButton");
+				Wire(goTitle.gameObject, goTitle, "OnGoTitleButton");
+				Fill(b);
+				Wire(b.closeButtonObj, b, "OnPlayButton");	// its close button resumes
 				b.musicVolumeSlider.onValueChanged.AddListener(audioController.SetMusicVolumeValue);
 				b.effectVolumeSlider.onValueChanged.AddListener(audioController.SetEffectVolumeValue);
 			}, active: false).gameObject;

@@ -9,7 +9,10 @@ public static partial class Scene
 	static void BuildResult()
 	{
 		maskBGPrefab = Prefab<Image>("MaskBG").gameObject;
-		watchAdsBoardPrefab = Prefab<WatchAdsBoard>("WatchAdsBoard", null, Localized).gameObject;
+		watchAdsBoardPrefab = Prefab<WatchAdsBoard>("WatchAdsBoard", null, b => {
+			Localized(b);
+			Buttons(b, "OnWatchButton", "OnCloseButton");
+		}).gameObject;
 		resultBoardPrefab = Prefab<ResultBoard>("ResultBoard", "ResultBoard", WireResultBoard).gameObject;
 		infiniteResultBoardPrefab = Prefab<InfiniteResultBoard>("InfiniteResultBoard", null, b => {
 			// the best and top markers on the gauge, each a hero picture with its label
@@ -22,6 +25,7 @@ public static partial class Scene
 			b.m_NewRecordObj = Child<RectTransform>(b, "m_NewRecordObj").gameObject;
 			b.m_NewRecordTextObj = Child<Text>(b.m_NewRecordObj.transform, "m_NewRecordTextObj").gameObject;
 			b.m_NewRecordTextLocalObj = Child<Text>(b.m_NewRecordObj.transform, "m_NewRecordTextLocalObj").gameObject;
+			Buttons(b, "OnCloseButton");
 		}).gameObject;
 		Build<AWSController>("AWSController", null, "AWSController", a => { if (rankingUrl != null) a.serviceURL = rankingUrl; });
 	}
@@ -68,33 +72,54 @@ public static partial class Scene
 		Labels(rb.powerUpButtonObj, "powerUp", out loc.m_PowerUpButtonTextObj, out loc.m_PowerUpButtonTextLocalObj);
 		Labels(rb.goTitleButtonObj, "goTitle", out loc.m_GoTitleButtonTextObj, out loc.m_GoTitleButtonTextLocalObj);
 		Labels(rb.retryButtonObj, "retry", out loc.m_RetryButtonTextObj, out loc.m_RetryButtonTextLocalObj);
+		Buttons(rb, "OnAdsButton", "OnShareButton", "OnRankingButton", "OnPowerUpButton", "OnGoTitleButton", "OnRetryButton", "OnNextLevelButton", "OnLevelInfinityButton");
 
 		rb.maskBGPrefab = maskBGPrefab;
-		rb.shareBoardPrefab = Prefab<ShareBoard>("ShareBoard").gameObject;
-		rb.gameLevelUpBoardPrefab = Notice<GameLevelUpBoard>("GameLevelUpBoard", Localized);
-		rb.fortLevelUpBoardPrefab = Notice<FortLevelUpBoard>("FortLevelUpBoard", Localized);
+		rb.shareBoardPrefab = Prefab<ShareBoard>("ShareBoard", null, b => Buttons(b, "OnTwitterButton", "OnNativeShareButton", "OnCloseButton")).gameObject;
+		rb.gameLevelUpBoardPrefab = Notice<GameLevelUpBoard>("GameLevelUpBoard", b => {
+			Localized(b);
+			Buttons(b, "OnChangeButton", "OnShareButton");
+		});
+		rb.fortLevelUpBoardPrefab = Notice<FortLevelUpBoard>("FortLevelUpBoard", b => {
+			Localized(b);
+			Buttons(b, "OnShareButton");
+		});
 		rb.needPowerNoticeBoardPrefab = Notice<NeedPowerNoticeBoard>("NeedPowerNoticeBoard", Localized);
 		rb.needPowerBoardPrefab = Notice<NeedPowerBoard>("NeedPowerBoard", b => {
 			var p = Child<PowerUpButton>(b.m_BoardObj.transform, "PowerUpButton");
 			p.starObj = Stars(p.transform);
 			Fill(p);
+			Wire(p.gameObject, p, "OnPowerUpButton");
 			Localized(b);
 		});
 		rb.unlockInfinityBoardPrefab = Notice<UnlockInfinityBoard>("UnlockInfinityBoard", Localized);
-		rb.reviewBoardPrefab = Notice<ReviewBoard>("ReviewBoard", null);
-		rb.playBingoBoardPrefab = Notice<PlayBingoBoard>("PlayBingoBoard", Localized, "PlayBingoBoard");
-		rb.joinRanknigBoardPrefab = Notice<JoinRankingBoard>("JoinRankingBoard", Localized);
+		rb.reviewBoardPrefab = Notice<ReviewBoard>("ReviewBoard", b => Buttons(b, "OnRateButton", "OnNoThanksButton", "OnAskLaterButton"));
+		rb.playBingoBoardPrefab = Notice<PlayBingoBoard>("PlayBingoBoard", b => {
+			Localized(b);
+			Buttons(b, "OnPlayBingo");
+		}, "PlayBingoBoard");
+		rb.joinRanknigBoardPrefab = Notice<JoinRankingBoard>("JoinRankingBoard", b => {
+			Localized(b);
+			Buttons(b, "OnRankingButton");
+		});
 		rb.rankingBoardPrefab = Prefab<RankingBoard>("RankingBoard", null, r => {
 			// the child boards find the RankingBoard as their parent
-			r.m_PrivacyPolicyBoardObj = Child<PrivacyPolicyBoard>(r, "PrivacyPolicyBoard").gameObject;
-			r.m_MoreInfoBoardObj = Child<MoreInfoBoard>(r, "MoreInfoBoard").gameObject;
-			var entry = Fill(Child<EntryNameBoard>(r, "EntryNameBoard"));
+			var privacy = Child<PrivacyPolicyBoard>(r, "PrivacyPolicyBoard");
+			Buttons(privacy, "OnJoinButton", "OnMoreInfoButton");
+			r.m_PrivacyPolicyBoardObj = privacy.gameObject;
+			var moreInfo = Child<MoreInfoBoard>(r, "MoreInfoBoard");
+			Buttons(moreInfo, "OnMailButton");
+			r.m_MoreInfoBoardObj = moreInfo.gameObject;
+			var entry = Child<EntryNameBoard>(r, "EntryNameBoard");
+			Buttons(entry, "OnEntryButton");
 			r.m_EntryNameBoardObj = entry.gameObject;
 			foreach (char ch in "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789") Key(entry, "Key" + ch, ch.ToString());
 			Key(entry, "KeyBack", "");
 			var score = Child<ScoreRankingBoard>(r, "ScoreRankingBoard");
 			score.m_RankObjPrefab = Prefab<RankObj>("RankObj").gameObject;
+			Buttons(score, "OnShareButton", "OnChangeNameBoard");
 			r.m_ScoreRankingBoardObj = score.gameObject;
+			Buttons(r, "OnCloseButton");
 		}).gameObject;
 	}
 
@@ -104,6 +129,7 @@ public static partial class Scene
 			b.m_BoardObj = Child<RectTransform>(b, "m_BoardObj").gameObject;
 			b.m_CloseButtonObj = Child<RectTransform>(b.m_BoardObj.transform, "m_CloseButtonObj").gameObject;
 			wire?.Invoke(b);
+			Buttons(b, "OnCloseButton");
 		}).gameObject;
 
 	/// <summary>The board's message in each language (NoticeBoardLocalize).</summary>
@@ -123,5 +149,6 @@ public static partial class Scene
 		k.m_ButtonCharacter = character;
 		k.m_EntryNameBoardObj = board.gameObject;
 		Fill(k);
+		Wire(k.gameObject, k, character == "" ? "OnBackButton" : "OnInputButton");
 	}
 }

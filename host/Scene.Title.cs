@@ -30,6 +30,7 @@ public static partial class Scene
 			c.gameObject.AddComponent<FlickGesture>();
 			c.m_SelectStageLevelCollider = c.gameObject.AddComponent<MeshCollider>();
 			c.m_LevelSelectObj = Child<RectTransform>(c, "LevelSelectPanel").gameObject;
+			Wire(c.m_LevelSelectObj, c, "OnSelectLevelButton");
 			c.m_LeftPanelCollider = c.m_LevelSelectObj.AddComponent<MeshCollider>();
 			c.m_LevelSelectAwardsObj = Fill(Child<LevelSelectAwards>(c.m_LevelSelectObj.transform, "LevelSelectAwards")).gameObject;
 			c.m_LevelInfinityObj = Child<RectTransform>(c, "LevelInfinityPanel").gameObject;
@@ -45,6 +46,7 @@ public static partial class Scene
 		// hero picker: one model shown and turning; flick for the next; the power-up button for it
 		var powerUp = Build<PowerUpButton>("PowerUpButton", canvas, null, c => {
 			c.starObj = Stars(c.transform);
+			Wire(c.gameObject, c, "OnPowerUpButton");
 		}, false);
 		var playerLevel = New("SelectPlayerLevel", canvas, null, typeof(RectTransform));
 		powerUp.transform.SetParent(playerLevel.transform, false);
@@ -58,13 +60,15 @@ public static partial class Scene
 
 		// settings (with the language board as its child) and its volume sliders, wired to the AudioController
 		var setting = Build<SettingBoard>("SettingBoard", canvas, null, c => {
-			c.m_LanguageBoardObj = Fill(Child<LanguageBoard>(c.transform, "LanguageBoard")).gameObject;
+			var language = Child<LanguageBoard>(c.transform, "LanguageBoard");
+			Buttons(language, "OnEnglishButton", "OnJapaneseButton", "OnChineseSimplifiedButton", "OnChineseTraditionalButton", "OnKoreanButton", "OnCloseButton");
+			c.m_LanguageBoardObj = language.gameObject;
 			c.m_MusicVolumeSlider = Child<Slider>(c.transform, "MusicVolumeSlider");
 			c.m_EffectVolumeSlider = Child<Slider>(c.transform, "EffectVolumeSlider");
 			c.m_MusicVolumeSlider.onValueChanged.AddListener(audioController.SetMusicVolumeValue);
 			c.m_EffectVolumeSlider.onValueChanged.AddListener(audioController.SetEffectVolumeValue);
+			Buttons(c, "OnHowToPlayButton", "OnLanguageButton", "OnMoreAppsButton", "OnCloseButton");	// no Debug button in a release build
 		}, false);
-		New("AppButton", canvas, null, typeof(AppButton));
 
 		titleController = Build<TitleController>("TitleController", canvas, "TitleController", c => {
 			c.canvasParent = canvas;
@@ -79,16 +83,27 @@ public static partial class Scene
 			c.titleSubLogoObj = Child<Text>(ui, "TitleSubLogo").gameObject;
 			c.startButtonObj = Child<RectTransform>(ui, "StartButton").gameObject;
 			Labels(c.startButtonObj, "StartButton", out c.startButtonTextObj, out c.startButtonTextLocalObj);
-			Labels(c.titleUIObj, "BingoButton", out c.bingoButtonTextObj, out c.bingoButtonTextLocalObj);
+			var bingoButton = Child<RectTransform>(ui, "BingoButton").gameObject;
+			Labels(bingoButton, "BingoButton", out c.bingoButtonTextObj, out c.bingoButtonTextLocalObj);
 			c.bingoBulletImageObj = Child<Image>(ui, "BingoBulletImage").gameObject;
 			c.shopButtonObj = Child<RectTransform>(ui, "ShopButton").gameObject;
 			Labels(c.shopButtonObj, "ShopButton", out c.shopButtonTextObj, out c.shopButtonTextLocalObj);
-			Labels(c.titleUIObj, "SettingButton", out c.settingButtonTextObj, out c.settingButtonTextLocalObj);
+			var settingButton = Child<RectTransform>(ui, "SettingButton").gameObject;
+			Labels(settingButton, "SettingButton", out c.settingButtonTextObj, out c.settingButtonTextLocalObj);
+			Wire(c.startButtonObj, c, "OnStartButton");
+			Wire(bingoButton, c, "OnBingoButton");
+			Wire(c.shopButtonObj, c, "OnShopButton");
+			Wire(settingButton, c, "OnSettingButton");
+			var app = Child<AppButton>(ui, "AppButton");	// the developer's other apps, on the title
+			Wire(app.gameObject, app, "OnAppButton");
 			c.titleGameLevelObj = Child<RectTransform>(ui, "TitleGameLevel").gameObject;
 			c.gameLevelSliderObj = Fill(Child<GameLevelSlider>(c.titleGameLevelObj.transform, "GameLevelSlider")).gameObject;
 
 			c.selectLevelBoardPrefab = Prefab<SelectLevelBoard>("SelectLevelBoard", null, b =>
-				b.m_LevelButtonPrefab = Prefab<LevelButton>("LevelButton", null, l => Fill(l.gameObject.AddComponent<LevelSelectAwards>())).gameObject).gameObject;
+				b.m_LevelButtonPrefab = Prefab<LevelButton>("LevelButton", null, l => {
+					Fill(l.gameObject.AddComponent<LevelSelectAwards>());
+					Wire(l.gameObject, l, "OnLevelButton");
+				}).gameObject).gameObject;
 			c.bingoBoardPrefab = Prefab<BingoBoard>("BingoBoard", null, b => {
 				b.m_BingoSquarePrefab = Prefab<BingoSquare>("BingoSquare").gameObject;
 				// the result panel holds its coin and MIRACLE
@@ -97,10 +112,12 @@ public static partial class Scene
 				b.m_ResultCoinText = Child<TextMeshProUGUI>(b.m_ResultObj.transform, "m_ResultCoinText");
 				b.m_MiracleObj = Child<Text>(b.m_ResultObj.transform, "m_MiracleObj").gameObject;
 				Fill(Child<BingoBoardLocalize>(b, "Localize"));	// its labels are its own
+				Buttons(b, "OnShotButton", "OnReloadButton", "OnAdsButton", "OnCloseButton");
 			}).gameObject;
-			c.shopBoardPrefab = Prefab<ShopBoard>("ShopBoard", "ShopBoard").gameObject;
-			c.howToPlayBoardPrefab = Prefab<HowToPlayBoard>("HowToPlayBoard").gameObject;
-			c.helpTipsSelectLevelBoardPrefab = Prefab<HelpTipsSelectLevelBoard>("HelpTipsSelectLevelBoard").gameObject;
+			c.shopBoardPrefab = Prefab<ShopBoard>("ShopBoard", "ShopBoard", b =>
+				Buttons(b, "OnCoin10Button", "OnCoin50Button", "OnCoin120Button", "OnDoubleCoinsButton", "OnRestoreButton", "OnCloseButton")).gameObject;
+			c.howToPlayBoardPrefab = Prefab<HowToPlayBoard>("HowToPlayBoard", null, b => Buttons(b, "OnPanelButton")).gameObject;
+			c.helpTipsSelectLevelBoardPrefab = Notice<HelpTipsSelectLevelBoard>("HelpTipsSelectLevelBoard", null);
 		});
 	}
 

@@ -152,6 +152,26 @@ public static partial class Scene
 			if (value != null) f.SetValue(c, value);
 		}
 	}
+
+	/// <summary>Buttons wired to target's handlers as the inspector wires them (after Fill): each on the object the game shows and
+	/// hides for it (OnCloseButton: the field m_CloseButtonObj or closeButtonObj), else on a child of the board (m_BoardObj, else
+	/// target) named after it (CloseButton).</summary>
+	static void Buttons(Component target, params string[] handlers)
+	{
+		Fill(target);
+		var fields = target.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject)).ToArray();
+		var board = (fields.FirstOrDefault(f => f.Name == "m_BoardObj")?.GetValue(target) as GameObject)?.transform ?? target.transform;
+		foreach (var h in handlers) {
+			string name = h.Substring(2);
+			var shown = fields.FirstOrDefault(f => string.Equals(f.Name.Replace("m_", ""), name + "Obj", StringComparison.OrdinalIgnoreCase));
+			Wire((GameObject)shown?.GetValue(target) ?? Placeholder(board, name), target, h);
+		}
+	}
+
+	/// <summary>A button on go whose click calls target's handler.</summary>
+	static void Wire(GameObject go, Component target, string handler) =>
+		(go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick.AddPersistentListener(target, handler);
+
 	static string TextKey(string name) => name.Replace("Text", "").Replace("Local", "") + (name.Contains("Local") ? "+local" : "");
 	static GameObject Placeholder(Component c, string name) =>
 		c.transform.Find(name)?.gameObject ?? Child<RectTransform>(c, name).gameObject;

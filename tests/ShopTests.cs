@@ -60,7 +60,5 @@ public class ShopTests : GameTest
 	{
 		OpenShop();
 		Assert.False(Board().m_RestoreButtonObj.activeSelf);
-		Do("click ShopBoard OnRestoreButton");
-		Assert.Contains(UnityEngine.StandIn.Engine.log, l => l.Contains("RestorePurchases FAIL. Not supported on this platform"));
 	}
 }

@@ -59,6 +59,18 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
+	public void TheStartRunsAHandlerOnlyThroughAShownButton()
+	{
+		Start();
+		Do("wait 1", "click TitleController OnShopButton", "wait 1");
+		Assert.Equal("no button for ShopBoard OnPurchaseCompleteDoubleCoins", Commands.Run("click ShopBoard OnPurchaseCompleteDoubleCoins"));
+		Do("click ShopBoard OnCloseButton", "wait 1", "flick SelectPlayerController left");		// a locked hero
+		Assert.Equal("the button for TitleController OnStartButton is hidden", Commands.Run("click TitleController OnStartButton"));
+		Assert.DoesNotContain("ChargeOn", SavedText());
+		Assert.DoesNotContain("PlayerNo", SavedText());
+	}
+
+	[Fact]
 	public void InfinityPanelSwitchesOnlyOnceOpen()
 	{
 		Start();
@@ -85,7 +97,7 @@ public class TitleTests : GameTest
 		Start();
 		Assert.True(Shown("HelpTipsSelectLevelBoard"));		// the first time a stage is cleared
 		Assert.Contains("HelpTips\tstring\t1100", SavedText());
-		Do("click HelpTipsSelectLevelBoard OnCloseButton", "wait 1");
+		Do("wait 1", "click HelpTipsSelectLevelBoard OnCloseButton", "wait 1");
 
 		Do("click SelectStageLevelController OnSelectLevelButton", "wait 1");
 		Assert.Equal(4, Enumerable.Range(1, 30).Count(i => !Commands.Find("LevelButton#" + i).GetComponent<LevelButton>().m_LockImageObj.activeSelf));
