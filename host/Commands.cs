@@ -142,8 +142,28 @@ public static class Commands
 			string text = label is Text t ? t.text : ((TMP_Text)label).text;
 			sb.AppendLine("  " + g.name + (string.IsNullOrEmpty(text) ? "" : ": " + text.Replace("\n", " / ")));
 		}
+		// the images shown (a clear one, as the fade's cover when it is done, is not seen) and the gauges
+		var images = all.Where(g => ((Graphic)g.GetComponent<Image>() ?? g.GetComponent<RawImage>())?.color.a > 0).Select(g => g.name);
+		sb.AppendLine("images: " + string.Join(", ", images.GroupBy(n => n).Select(n => n.Count() > 1 ? n.Key + " x" + n.Count() : n.Key)));
+		sb.AppendLine("sliders: " + string.Join(", ", all.Select(g => g.GetComponent<Slider>()).Where(s => s != null)
+			.Select(s => s.name + " " + s.value.ToString("0.00", CultureInfo.InvariantCulture))));
+		var hero = all.FirstOrDefault(g => g.tag == "Player");
+		if (hero != null) sb.AppendLine(Field(all, hero));
 		sb.Append(Status());
 		return sb.ToString().TrimEnd();
+	}
+
+	/// <summary>The field while a stage runs, from the game's objects (world x and z; a touch at screen x 375 + 38.5 x is above x).</summary>
+	static string Field(List<GameObject> all, GameObject hero)
+	{
+		string Name(GameObject g) => g.name.Replace("(Clone)", "");
+		string At(GameObject g) => Name(g) + " (" + g.transform.position.x.ToString("0.0", CultureInfo.InvariantCulture) + ", "
+			+ g.transform.position.z.ToString("0.0", CultureInfo.InvariantCulture) + ")";
+		string Of(string what, params string[] tags) => "; " + what + ": " + (string.Join(", ", all.Where(g => tags.Contains(g.tag)).Select(At)) is var l && l != "" ? l : "-");
+		var fort = all.FirstOrDefault(g => g.name.StartsWith("fort") && g.transform.parent == null);
+		return "field: " + (fort == null ? "no fort" : Name(fort)) + Of("guards", "FortGuard") + Of("dogs", "ArcherDog")
+			+ "; hero " + At(hero) + (all.Any(g => g.GetComponent<StunAnimeObj>() != null) ? " stunned" : "")
+			+ Of("zombies", "Enemy") + Of("helpmen", "Helpman") + Of("boxes", "BreakItemBox", "ItemBox");
 	}
 
 	static void Walk(Transform t, List<GameObject> into, bool hidden = false)

@@ -46,6 +46,8 @@ public static partial class Scene
 		aw.m_AllDestroyPlusCoinObj = Child<RectTransform>(aw, "m_AllDestroyPlusCoinObj", false).gameObject;
 		aw.m_NoDamagePlusCoinObj = Child<RectTransform>(aw, "m_NoDamagePlusCoinObj", false).gameObject;
 		aw.m_AllRescuePlusCoinObj = Child<RectTransform>(aw, "m_AllRescuePlusCoinObj", false).gameObject;
+		(aw.m_AllDestroyAwardsObj, aw.m_NoDamageAwardsObj, aw.m_AllRescueAwardsObj) = (Child<Image>(aw, "m_AllDestroyAwardsObj").gameObject,
+			Child<Image>(aw, "m_NoDamageAwardsObj").gameObject, Child<Image>(aw, "m_AllRescueAwardsObj").gameObject);	// the award marks
 		Fill(aw);
 
 		var gl = Child<ResultGameLevel>(rb, "gameLevelObj");
@@ -87,7 +89,7 @@ public static partial class Scene
 		rb.needPowerNoticeBoardPrefab = Notice<NeedPowerNoticeBoard>("NeedPowerNoticeBoard", Localized);
 		rb.needPowerBoardPrefab = Notice<NeedPowerBoard>("NeedPowerBoard", b => {
 			var p = Child<PowerUpButton>(b.m_BoardObj.transform, "PowerUpButton");
-			p.starObj = Stars(p.transform);
+			p.starObj = Stars(b.m_BoardObj.transform);
 			Fill(p);
 			Wire(p.gameObject, p, "OnPowerUpButton");
 			Localized(b);

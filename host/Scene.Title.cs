@@ -43,13 +43,12 @@ public static partial class Scene
 			right.m_SelectStageLevelController = c.gameObject;
 		}, false);
 
-		// hero picker: one model shown and turning; flick for the next; the power-up button for it
-		var powerUp = Build<PowerUpButton>("PowerUpButton", canvas, null, c => {
-			c.starObj = Stars(c.transform);
+		// hero picker: one model shown and turning; flick for the next; the power-up button for it, its level stars beside it
+		var playerLevel = New("SelectPlayerLevel", canvas, null, typeof(RectTransform));
+		var powerUp = Build<PowerUpButton>("PowerUpButton", playerLevel.transform, null, c => {
+			c.starObj = Stars(playerLevel.transform);
 			Wire(c.gameObject, c, "OnPowerUpButton");
 		}, false);
-		var playerLevel = New("SelectPlayerLevel", canvas, null, typeof(RectTransform));
-		powerUp.transform.SetParent(playerLevel.transform, false);
 		playerLevel.SetActive(false);
 		var picker = Build<SelectPlayerController>("SelectPlayerController", canvas, "SelectPlayerController", c => {
 			c.gameObject.AddComponent<FlickGesture>();
@@ -68,6 +67,7 @@ public static partial class Scene
 			c.m_MusicVolumeSlider.onValueChanged.AddListener(audioController.SetMusicVolumeValue);
 			c.m_EffectVolumeSlider.onValueChanged.AddListener(audioController.SetEffectVolumeValue);
 			Buttons(c, "OnHowToPlayButton", "OnLanguageButton", "OnMoreAppsButton", "OnCloseButton");	// no Debug button in a release build
+			OnBoard(c);
 		}, false);
 
 		titleController = Build<TitleController>("TitleController", canvas, "TitleController", c => {
@@ -111,11 +111,21 @@ public static partial class Scene
 				b.m_ResultCoinImageObj = Child<Image>(b.m_ResultObj.transform, "m_ResultCoinImageObj").gameObject;
 				b.m_ResultCoinText = Child<TextMeshProUGUI>(b.m_ResultObj.transform, "m_ResultCoinText");
 				b.m_MiracleObj = Child<Text>(b.m_ResultObj.transform, "m_MiracleObj").gameObject;
-				Fill(Child<BingoBoardLocalize>(b, "Localize"));	// its labels are its own
+				(b.m_BangTextObj, b.m_BingoTextObj, b.m_NoBingoTextObj) = (Child<RectTransform>(b, "m_BangTextObj").gameObject,
+					Child<RectTransform>(b, "m_BingoTextObj").gameObject, Child<RectTransform>(b, "m_NoBingoTextObj").gameObject);
 				Buttons(b, "OnShotButton", "OnReloadButton", "OnAdsButton", "OnCloseButton");
+				OnBoard(b);
+				// its labels sit on what they name: BINGO and NO BINGO on the texts that slide in, the button names on the buttons
+				var l = Fill(Child<BingoBoardLocalize>(b, "Localize"));
+				OnBoard(l, b);
+				foreach (var (label, on) in new[] { (l.m_WatchAnAdsTextObj, b.m_AdsButtonObj), (l.m_WatchAnAdsTextLocalObj, b.m_AdsButtonObj),
+						(l.m_NoResultTextObj, b.m_ResultNoBingoObj), (l.m_NoResultTextLocalObj, b.m_ResultNoBingoObj), (l.m_GetTextObj, b.m_ResultObj), (l.m_GetTextLocalObj, b.m_ResultObj) })
+					label.transform.SetParent(on.transform, false);
 			}).gameObject;
-			c.shopBoardPrefab = Prefab<ShopBoard>("ShopBoard", "ShopBoard", b =>
-				Buttons(b, "OnCoin10Button", "OnCoin50Button", "OnCoin120Button", "OnDoubleCoinsButton", "OnRestoreButton", "OnCloseButton")).gameObject;
+			c.shopBoardPrefab = Prefab<ShopBoard>("ShopBoard", "ShopBoard", b => {
+				Buttons(b, "OnCoin10Button", "OnCoin50Button", "OnCoin120Button", "OnDoubleCoinsButton", "OnRestoreButton", "OnCloseButton");
+				OnBoard(b);
+			}).gameObject;
 			c.howToPlayBoardPrefab = Prefab<HowToPlayBoard>("HowToPlayBoard", null, b => Buttons(b, "OnPanelButton")).gameObject;
 			c.helpTipsSelectLevelBoardPrefab = Notice<HelpTipsSelectLevelBoard>("HelpTipsSelectLevelBoard", null);
 		});
@@ -123,11 +133,11 @@ public static partial class Scene
 
 	static T Fill<T>(T c) where T : Component { Fill((Component)c); return c; }
 
-	// the level stars of PowerUpButton
+	// the level stars of PowerUpButton, each an image
 	static GameObject Stars(Transform parent)
 	{
 		var stars = Child<SelectPlayerDispStar>(parent, "Stars");
-		Fill(stars);
+		foreach (var f in typeof(SelectPlayerDispStar).GetFields()) f.SetValue(stars, Child<Image>(stars, f.Name).gameObject);
 		return stars.gameObject;
 	}
 

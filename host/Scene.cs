@@ -168,6 +168,27 @@ public static partial class Scene
 		}
 	}
 
+	/// <summary>Puts c's placeholders on the board they slide with (owner's m_BoardObj), each label on what the game shows and hides
+	/// for it: owner's object of the same name, else the one it names (m_RestoreButtonLocalTextObj: m_RestoreButtonObj;
+	/// m_HowToPlayButtonTextObj: the HowToPlayButton; m_Coin10PriceText: the Coin10Button).</summary>
+	static void OnBoard(Component c, Component owner = null)
+	{
+		owner = owner ?? c;
+		var board = (GameObject)owner.GetType().GetField("m_BoardObj").GetValue(owner);
+		bool Label(string name) => name.Contains("Text") || name.Contains("Local");
+		var carriers = Objects(owner).Where(o => owner != c || !Label(o.name))
+			.Concat(board.transform.Cast<Transform>().Select(t => (name: t.name, go: t.gameObject))).ToList();
+		foreach (var (name, go) in Objects(c)) {
+			if (go == board || go.transform.parent != c.transform || go.GetComponent<MonoBehaviour>() != null) continue;
+			var on = !Label(name) ? board : carriers.FirstOrDefault(o => o.name == name && owner != c).go
+				?? carriers.FirstOrDefault(o => o.go != go && Key(o.name) == Key(name)).go ?? board;
+			go.transform.SetParent(on.transform, false);
+		}
+	}
+	static string Key(string name) => System.Text.RegularExpressions.Regex.Replace(name, "^m_|Text|Local|Price|Button|Image|Obj", "").ToLowerInvariant();
+	static IEnumerable<(string name, GameObject go)> Objects(Component c) => c.GetType().GetFields()
+		.Select(f => (f.Name, go: f.GetValue(c) is Component k ? k.gameObject : f.GetValue(c) as GameObject)).Where(o => o.go != null);
+
 	/// <summary>A button on go whose click calls target's handler.</summary>
 	static void Wire(GameObject go, Component target, string handler) =>
 		(go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick.AddPersistentListener(target, handler);

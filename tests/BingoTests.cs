@@ -100,7 +100,7 @@ public class BingoTests : GameTest
 	[Fact]
 	public void BoardTextsFollowTheLanguage()
 	{
-		Saved(("Language", Const.Language.KOREAN));
+		Saved(("Language", Const.Language.KOREAN), ("BingoBullet", 1));	// the Shot button shows
 		Start();
 		Do("click TitleController OnBingoButton", "wait 1");
 		Assert.Contains("m_TitleLocalObj: 빙고 게임", Screen());
