@@ -53,6 +53,7 @@ public class TitleTests : GameTest
 		Assert.Equal(2, ApplicationController.selectPlayerNo);
 		Assert.False(Shown("StartButton"));
 		Assert.False(Shown("PowerUpButton"));
+		Assert.False(Shown("m_Star1Obj"));
 		Do("flick SelectPlayerController right", "flick SelectPlayerController right", "flick SelectPlayerController right");
 		Assert.Equal(9, ApplicationController.selectPlayerNo);
 		Assert.IsType<SelectPlayerBomberman>(Commands.Find("SelectPlayerController").GetComponent<SelectPlayerController>().m_SelectPlayers.Single(p => p.gameObject.activeSelf));

@@ -70,6 +70,7 @@ public class SelectPlayerController : MonoBehaviour
 		// 未解放のヒーローはスタートもパワーアップもできない
 		bool unlocked = ApplicationController.playerLevel [no] > 0;
 		GameObject.FindWithTag ("TitleController").GetComponent<TitleController> ().SetDispStartButton (unlocked);
+		m_PowerUpButtonObj.GetComponent<PowerUpButton> ().starObj.GetComponent<SelectPlayerDispStar> ().DispStar (ApplicationController.playerLevel [no]);
 		m_PowerUpButtonObj.SetActive (false);
 		m_PowerUpButtonObj.SetActive (unlocked);
 	}
