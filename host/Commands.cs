@@ -91,8 +91,8 @@ public static class Commands
 			string what = objectName + " " + method + (arg == null ? "" : " " + arg);
 			var all = new List<GameObject>();
 			foreach (var root in Engine.Roots) Walk(root.transform, all, true);
-			var wired = all.SelectMany(g => g.GetComponents<Button>()).Where(b => arg == null && Calls(b, go, method)).ToList();
-			if (wired.Count == 0) return "no button for " + what;
+			var wired = all.SelectMany(g => g.GetComponents<Button>()).Where(b => Calls(b, go, method)).ToList();
+			if (wired.Count == 0 || arg != null) return "no button for " + what;	// a button's call takes no argument
 			var button = wired.FirstOrDefault(b => b.isActiveAndEnabled);
 			if (button == null) return "the button for " + what + " is hidden";
 			button.onClick.Invoke();
