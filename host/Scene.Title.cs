@@ -149,7 +149,7 @@ public static partial class Scene
 		go.transform.SetParent(parent, false);
 		var p = (SelectPlayer)go.AddComponent(type);
 		p.playerNo = playerNo;
-		p.lockMaterial = new Material("lockMaterial");
+		p.lockMaterial = new Material(Shader.Find("Standard")) { name = "lockMaterial" };
 		foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Where(f => f.FieldType == typeof(GameObject))) {
 			var part = Child<RectTransform>(p, f.Name).gameObject;
 			if (f.Name.Contains("Arrow") || f.Name.Contains("Punch") || f.Name == "spearObj") part.AddComponent<MeshRenderer>();

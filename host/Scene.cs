@@ -145,7 +145,7 @@ public static partial class Scene
 				var go = Placeholder(c, f.Name);
 				value = typeof(Transform).IsAssignableFrom(t) ? go.transform : go.GetComponent(t) ?? go.AddComponent(t);
 			}
-			else if (t == typeof(Material)) value = new Material(f.Name);
+			else if (t == typeof(Material)) value = new Material(Shader.Find("Standard")) { name = f.Name };
 			else if (t == typeof(Sprite)) value = new Sprite { name = f.Name };
 			else if (t == typeof(AudioClip)) value = new AudioClip { name = f.Name };
 			else if (t == typeof(Texture) || t == typeof(Texture2D)) value = new Texture2D(2, 2) { name = f.Name };

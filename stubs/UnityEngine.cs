@@ -758,9 +758,10 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Material(Material source) { if (source != null) { name = source.name; color = source.color; } }
-		public Material(string name) { this.name = name; }
+		public Material(Shader shader) { }
 		public Color color { get; set; } = Color.white;
 	}
+	public class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
 	public class Texture : Object { public int width { get; protected set; } public int height { get; protected set; } }
 	public class Texture2D : Texture { public Texture2D(int width, int height) { this.width = width; this.height = height; } }
 	public class Sprite : Object { }

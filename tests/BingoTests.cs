@@ -77,8 +77,8 @@ public class BingoTests : GameTest
 		Advertisement.nextResult = ShowResult.Skipped;
 		Do("click BingoBoard OnAdsButton", "wait 2");
 		Assert.Equal(0, ApplicationController.bingoBullet);
+		Assert.True(Board().m_AdsButtonObj.activeSelf);	// another ad may be watched
 		Advertisement.nextResult = ShowResult.Finished;
-		Board().m_AdsButtonObj.SetActive(true);		// a skipped ad leaves the button off (the game's own path); show it again
 		Do("click BingoBoard OnAdsButton", "wait 2");
 		Assert.Equal(1, ApplicationController.bingoBullet);
 		Assert.Contains("BingoBullet\tint\t1", SavedText());

@@ -413,6 +413,29 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void TheRedSplitZombiesSpearCarriesItsOwnBlueZombie()
+	{
+		QuietStage();
+		Spawn("Enemy", "zombieSplitRed", 0, 30);
+		var blue = Live("zombieSplitBlue").Single();
+		for (int i = 0; i < 50 && Live("EnemyThrowSpear").Length == 0; i++) Do("wait 0.1");
+		Assert.Same(blue, Live("EnemyThrowSpear").Single().GetComponent<ThrowSpear>().GetBlueZombieInfo());
+		Assert.Null(PoolManager.Pools["Bullet"].prefabs["EnemyThrowSpear"].GetComponent<ThrowSpear>().GetBlueZombieInfo());
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheBoomerangFliesAtItsShotPointsHeight()
+	{
+		QuietStage(hero: 7);
+		Do("touch 375 300", "wait 0.3");
+		var boomerang = Live("PlayerBoomerangBullet").Single().transform;
+		Assert.Equal(Hero.GetComponent<PlayerBoomerang>().shotTransform.position.y, boomerang.position.y, 3);
+		Do("release");
+		NoErrors();
+	}
+
+	[Fact]
 	public void AHeroFiresOnlyWhileFewerThanItsLevelsMaximumAreOut()
 	{
 		QuietStage(hero: 4, level: 4);

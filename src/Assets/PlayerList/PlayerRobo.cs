@@ -48,7 +48,7 @@ public class PlayerRobo : Player
 		m_OnRightShot = CONST_RIGHT_PUNCH;
 
 		// 頭部を配置する
-		m_HeadObj = (GameObject)Instantiate(m_HeadPrefab);
+		if(m_HeadObj == null) m_HeadObj = (GameObject)Instantiate(m_HeadPrefab);
 		m_HeadObj.transform.parent = m_HeadTransform;
 		m_HeadObj.transform.localPosition = new Vector3(0, 0, 0);
 		m_HeadObj.transform.rotation = Quaternion.Euler(0, 0, 0);

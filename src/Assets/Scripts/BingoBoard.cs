@@ -511,7 +511,11 @@ public class BingoBoard : MonoBehaviour
 			if (Advertisement.IsReady("rewardedVideo")) {
 				var options = new ShowOptions { resultCallback = HandleShowResult };
 				Advertisement.Show("rewardedVideo", options);
+			} else {
+				m_OnDispAdsButton = true;
 			}
+		} else {
+			m_OnDispAdsButton = true;
 		}
     }
 
@@ -548,9 +552,11 @@ public class BingoBoard : MonoBehaviour
 				break;
 			case ShowResult.Skipped:
 				Debug.Log("The ad was skipped before reaching the end.");
+				m_OnDispAdsButton = true;
 				break;
 			case ShowResult.Failed:
 				Debug.LogError("The ad failed to be shown.");
+				m_OnDispAdsButton = true;
 				break;
 		}
 	}

@@ -24,6 +24,7 @@ public class CountdownClock : MonoBehaviour {
 			m_CountdownTimer += Time.deltaTime;
 			if( m_CountdownTimer >= 6.0f ){
 				m_OnCountDown = false;
+				m_CountdownTimer = 0.0f;
 				GameObject.FindWithTag("ResultBoard").SendMessage( "EndCountDown" );
 			}
 

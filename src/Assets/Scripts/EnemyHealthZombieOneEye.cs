@@ -22,7 +22,7 @@ public class EnemyHealthZombieOneEye : EnemyHealth
 			// 敵死亡共通処理
 			OnDeath ();
 		}
-		else {
+		else if (!onDead) {
 			Transform effectPrefab = PathologicalGames.PoolManager.Pools["Effect"].prefabs["FX_CoinBurst"];
 			Vector3 spawnPos = transform.position;
 			spawnPos.y += 1.5f;

@@ -110,8 +110,8 @@ public class EnemyZombieSplitRed : Enemy
 
         // プールから槍を場を指定して召喚
         var bulletPrefab = PathologicalGames.PoolManager.Pools["Bullet"].prefabs["EnemyThrowSpear"];
-        PathologicalGames.PoolManager.Pools["Bullet"].Spawn(bulletPrefab, pos, Quaternion.Euler(0, -180, 0));
-        bulletPrefab.GetComponent<ThrowSpear>().SetBlueZombieInfo(m_zombieBlueObj);
+        var spear = PathologicalGames.PoolManager.Pools["Bullet"].Spawn(bulletPrefab, pos, Quaternion.Euler(0, -180, 0));
+        spear.GetComponent<ThrowSpear>().SetBlueZombieInfo(m_zombieBlueObj);
 
         StartCoroutine("ThrowAnimationEndCheck");
     }

@@ -6,7 +6,7 @@ public class ThrowSpear : EnemyBullet
     public float m_BulletSpeed = -10;
 
     //＝＝プライベート変数＝＝＝＝＝
-    private static GameObject m_blueZombieInfoObj;
+    private GameObject m_blueZombieInfoObj;
 
     #region 準備処理
     protected override void OnSpawned()

@@ -54,6 +54,7 @@ public class PauseBoard : MonoBehaviour {
 		if (onScaleDown) {
 			if (timer >= 1.0f) {
 				onScaleDown = false;
+				boardObj.transform.localScale = new Vector3(1, 1, 1);
 			} else {
 				boardObj.transform.localScale = Vector3.Lerp(new Vector3(1.1f, 1.1f, 1.1f), new Vector3(1, 1, 1) ,timer);
 				musicVolumeBK = ApplicationController.musicVolume;

@@ -152,7 +152,7 @@ public class PlayerBoomerangBullet : Bullet
 			var t = (2.0f * Mathf.PI) * timer / time - Mathf.PI / 2.0f;
 			var x = width * Mathf.Cos (t);
 			var z = dist * Mathf.Sin (t);
-			var v = new Vector3 (x, height, z + dist);
+			var v = new Vector3 (x, 0.0f, z + dist);
 			boomerangRigidbody.MovePosition( pos + q * v );
 			timer += Time.deltaTime;
 			yield return null;
