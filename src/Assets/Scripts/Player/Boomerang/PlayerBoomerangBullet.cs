@@ -138,9 +138,6 @@ public class PlayerBoomerangBullet : Bullet
 		// ブーメランの投擲用オブジェクトの初期位置を取得しておく
 		var pos = shotTransform.transform.position;
 
-		// ブーメランの投擲用オブジェクトの Y 座標の値を取得しておく
-		var height = shotTransform.transform.position.y;
-
 		// ブーメランの飛ぶ向きを考慮して姿勢を作る
 		Quaternion q = Quaternion.FromToRotation (Vector3.forward, shotTransform.forward);
 
