@@ -223,7 +223,7 @@ public static partial class Scene
 			}
 			var robo = heroes.player9Prefab.GetComponent<PlayerRobo>();
 			robo.m_BulletReturnTime = 1.2f;
-			robo.m_HeadPrefab.AddComponent<Animation>().AddClip(Clip("TurnHead", Array.Find(OnceClips, c => c.clip == "TurnHead").length, false), "TurnHead");
+			robo.m_HeadPrefab = Model("m_HeadPrefab", null, null, typeof(MeshRenderer), typeof(Animation));	// the head turns: an Animation with the clips that play once
 			heroes.player10Prefab.GetComponent<PlayerBomberman>().m_GunTransform.localRotation = Quaternion.Euler(-15, 0, 0);	// lobs the bomb
 			(heroes.archerDogPrefab, heroes.archerDog2Prefab) = (Dog("ArcherDog", false), Dog("ArcherDog2", true));
 		});
